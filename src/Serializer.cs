@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+
+public class Serializer {
+	
+	public static T Load<T>(string filename) where T : class
+	{
+		if (File.Exists(filename))
+		{
+			try {
+				using(Stream fs = File.OpenRead(filename))
+				{
+					BinaryFormatter bf = new BinaryFormatter();
+					return bf.Deserialize(fs) as T;
+				}
+			}
+			catch (Exception e)
+			{
+				Debug.Log(e.Message);
+			}
+		}
+		
+		return null;
+	}
+	
+	public static void Save<T> (string filename, T data)  where T : class
+	{
+		using (Stream fs = File.OpenWrite(filename))
+		{
+			BinaryFormatter bf = new BinaryFormatter();
+			bf.Serialize(fs, data);
+		}
+	}
+}
