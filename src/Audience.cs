@@ -1760,7 +1760,7 @@ public class Audience:MonoBehaviour
 						Ma.Ev.GiveFame();
 					}
 
-					nivelHype=tmp.mRating;
+					nivelHype=(int)tmp.mRating;
 					
 				for (i=0; i<audienceGroupsTotal; i++)
 				{

@@ -73,7 +73,7 @@ public class GameLog : MonoBehaviour {
         theY = transform.position.y;
         theZ = transform.position.z;
         
-        int scrW = Ma.scrW;
+        int scrW = (int)Ma.scrW;
         // A 2048 width is treated as 1024; at that width the background and collider are disabled,
         // so the hover that shows the log no longer triggers.
         if( scrW == 2048 ) {

@@ -151,7 +151,7 @@ public class MovieTip : MonoBehaviour {
 				theGenreTxt.text+=" " + Ma.Mo.GetSubCategoryColorString(-1,false,true,false);
 			}
 			if(mo.mSpecial>0){ //Pelicula que inluye categoria especial?
-				theGenreTxt.text+=" " + Ma.Mo.GetSubCategoryColorString(mo.mSpecial,false,true);
+				theGenreTxt.text+=" " + Ma.Mo.GetSubCategoryColorString(mo.mSpecial,false,true,false);
 			}
 			if(mo.mByplayer){ //es de jugador?
 				theGenreTxt.text+=" <" + Ma.Gts.TheTxt[203, Ma.Gc.Lang] + ">";

@@ -272,7 +272,7 @@ public class ScreenNews : MonoBehaviour
             thisMPre.type = 1;
             // pos is the row in listBuySorted, which replaceArrFidelitys expects to receive back.
             thisMPre.pos = i;
-            thisMPre.SetFidelity(fM.fId, Ma.HeroScript.pChannelGenre);
+            thisMPre.SetFidelity(fM.fId, Ma.HeroScript.pChannelGenre, 0);
             thisMovie.transform.parent = t4Buy.transform;
             thisMovie.name = "fi_" + i;
             thisMovie.tag = "FidelityCloned";

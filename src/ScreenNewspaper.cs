@@ -234,7 +234,7 @@ public class ScreenNewspaper : MonoBehaviour
 
         // Data is filled after SetActive so that the renderer bounds used for layout are valid.
         SetData();
-        Ma.SetPause(true, true);
+        Ma.SetPause(true, true, false);
 
     }//END ShowScreen
 
@@ -252,7 +252,7 @@ public class ScreenNewspaper : MonoBehaviour
         {
             if (Ma.HeroScript.pBlocked) { Ma.HeroScript.pBlocked = false; }   
         }
-        Ma.SetPause(false, false);
+        Ma.SetPause(false, false, false);
     }//END HideScreen
 
 

@@ -1148,13 +1148,13 @@ public class ScreenProduction : MonoBehaviour {
     tName =  Ma.Gc.Players[objMovie.mByplayerId].pName.ToUpper();
 
     if (objMovie.mSpecial > 0) {
-        tGenre += " " + Ma.Mo.GetSubCategoryColorString(objMovie.mSpecial, true, true);
+        tGenre += " " + Ma.Mo.GetSubCategoryColorString(objMovie.mSpecial, true, true, false);
     }
 
     genreTxt = genreTxt.Replace("%GENRE%", tGenre);
     genreTxt += "\n<color='#AAAAAA'>[" + Ma.Mo.GetProductionTypeText(objMovie.mProductionType, objMovie.mPreSequel) + "]</color>";
     if (objMovie.mCult == 1) {
-        tName += " " + Ma.Mo.GetSubCategoryColorString(-1, true, true);
+        tName += " " + Ma.Mo.GetSubCategoryColorString(-1, true, true, false);
     }
     genreTxt = genreTxt.Replace("%AUTHOR%", tName);
     txtLibraryTitle.text += "\n<size=100>" + genreTxt + "</size>";
@@ -1262,7 +1262,7 @@ public class ScreenProduction : MonoBehaviour {
     pointTxt = pointTxt.Replace("%USD%", (availablePointsTotal - availablePoints).ToString());
     pointTxt = pointTxt.Replace("%NUM%", availablePointsTotal.ToString());
 
-    string tGenre = Ma.Gts.GetGenreTxt(theScript.sGenre) + " " + Ma.Mo.GetSubCategoryColorString(option, true, true);
+    string tGenre = Ma.Gts.GetGenreTxt(theScript.sGenre) + " " + Ma.Mo.GetSubCategoryColorString(option, true, true, false);
 
     AdvancedMovie.text = genreTxt + "\n<size=100>" + tGenre + "\n<color='#FFFFFF'>" + pointTxt + "</color></size>";
 }

@@ -582,13 +582,12 @@ public class Scripts {
             acumTxt += "\n\n\nFINAL RATING (rounded) => " + totalRating;
             tScript.sFinalRating = totalRating;
             Ma.Em.SendProductionResumeEmail(tScript);
-            int idMovie;
 
             // The premiere screen needs the script before createMovie runs and before the screen
             // is shown.
             Ma.S_Premiere.theScript = tScript;
 
-            idMovie = Ma.Mo.createMovie(tScript.sId);
+            Ma.Mo.createMovie(tScript.sId);
             
             Ma.HeroScript.SetProducedMovieGenre(tScript.sGenre);
             

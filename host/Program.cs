@@ -1,0 +1,157 @@
+// The start: does Unity's part for this game. Builds the "loading" scene (whose script loads
+// "sceneGame"), runs frames, then reads commands from standard input, one a line:
+//   click PATH        pointer over the object at PATH, button down one frame, up the next
+//   key NAME          that key down for one frame (a KeyCode name, or "escape", "space")
+//   type PATH TEXT    sets the text of the InputField at PATH
+//   wait SECONDS      runs frames for that much game time
+//   show PATH         prints "path: text" for each active TextMesh/InputField/Text under PATH
+//   quit              OnApplicationQuit, then exit
+// At the end of input it runs 3 s more and quits. The data folder is GAME_DATA_PATH, else ~/.tvgame.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+		if (string.IsNullOrEmpty(data))
+			data = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".tvgame");
+		EngineHost.Reset(data);
+		Scenes.Register();
+		EngineHost.LoadScene("loading");
+		EngineHost.RunSeconds(2f);
+
+		string line;
+		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null) {
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+				continue;
+			if (!Run(line))
+				return 0;
+		}
+		if (!EngineHost.QuitRequested)
+			EngineHost.RunSeconds(3f);
+		Quit();
+		return 0;
+	}
+
+	/// <summary>Runs one command; false when the host should exit.</summary>
+	static bool Run(string line)
+	{
+		int sp = line.IndexOf(' ');
+		string cmd = sp < 0 ? line : line.Substring(0, sp);
+		string arg = sp < 0 ? string.Empty : line.Substring(sp + 1).Trim();
+		switch (cmd) {
+			case "click": {
+				GameObject go = Lookup(arg);
+				if (go != null)
+					EngineHost.Click(go);
+				break;
+			}
+			case "key":
+				if (arg == "escape" || arg == "space")
+					EngineHost.PressKey(arg);
+				else if (Enum.TryParse(arg, true, out KeyCode key))
+					EngineHost.PressKey(key);
+				else
+					Console.WriteLine("error: unknown key " + arg);
+				break;
+			case "type": {
+				int s2 = arg.IndexOf(' ');
+				GameObject go = Lookup(s2 < 0 ? arg : arg.Substring(0, s2));
+				if (go != null) {
+					InputField field = Find<InputField>(go);
+					if (field == null)
+						Console.WriteLine("error: no InputField at " + arg);
+					else
+						field.text = s2 < 0 ? string.Empty : arg.Substring(s2 + 1);
+				}
+				break;
+			}
+			case "wait":
+				if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds))
+					EngineHost.RunSeconds(seconds);
+				else
+					Console.WriteLine("error: wait needs seconds");
+				break;
+			case "show": {
+				GameObject go = Lookup(arg);
+				if (go != null)
+					Show(go.transform, arg);
+				break;
+			}
+			case "quit":
+				Quit();
+				return false;
+			default:
+				Console.WriteLine("error: unknown command " + cmd);
+				break;
+		}
+		return !EngineHost.QuitRequested;
+	}
+
+	/// <summary>The object at a path from the scene roots, without making it; reports why not.</summary>
+	static GameObject Lookup(string path)
+	{
+		string[] names = path.Split('/');
+		Transform at = null;
+		foreach (GameObject root in EngineHost.SceneRoots()) {
+			if (root.name == names[0]) {
+				at = root.transform;
+				break;
+			}
+		}
+		for (int i = 1; at != null && i < names.Length; i++) {
+			Transform next = null;
+			foreach (Transform child in at) {
+				if (child.name == names[i]) {
+					next = child;
+					break;
+				}
+			}
+			at = next;
+		}
+		if (at == null) {
+			Console.WriteLine("error: no object " + path);
+			return null;
+		}
+		if (!at.gameObject.activeInHierarchy) {
+			Console.WriteLine("error: inactive " + path);
+			return null;
+		}
+		return at.gameObject;
+	}
+
+	static T Find<T>(GameObject go) where T : Component
+	{
+		foreach (T c in go.GetComponentsInChildren<T>(false))
+			if (c.gameObject == go)
+				return c;
+		return null;
+	}
+
+	static void Show(Transform t, string path)
+	{
+		if (!t.gameObject.activeInHierarchy)
+			return;
+		TextMesh tm = Find<TextMesh>(t.gameObject);
+		if (tm != null)
+			Console.WriteLine(path + ": " + tm.text);
+		InputField field = Find<InputField>(t.gameObject);
+		if (field != null)
+			Console.WriteLine(path + ": " + field.text);
+		Text text = Find<Text>(t.gameObject);
+		if (text != null)
+			Console.WriteLine(path + ": " + text.text);
+		foreach (Transform child in t)
+			Show(child, path + "/" + child.name);
+	}
+
+	static void Quit()
+	{
+		EngineHost.ApplicationQuit();
+	}
+}
