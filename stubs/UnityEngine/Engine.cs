@@ -670,7 +670,7 @@ namespace UnityEngine
 			if (e == null) return null;
 			if (mb.destroyed || !mb._go.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb._go._name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + mb._go._name + "' is inactive!");
 				return null;
 			}
 			Coroutine c = new Coroutine { owner = mb, e = e, method = method };
