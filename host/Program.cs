@@ -46,9 +46,16 @@ public static class Program
 		string arg = sp < 0 ? string.Empty : line.Substring(sp + 1).Trim();
 		switch (cmd) {
 			case "click": {
+				// As EngineHost.Click, with the mouse where the object's camera shows it.
 				GameObject go = Lookup(arg);
-				if (go != null)
-					EngineHost.Click(go);
+				if (go != null) {
+					EngineHost.Pointer = go;
+					EngineHost.MousePosition = Scenes.CameraFor(go).WorldToScreenPoint(go.transform.position);
+					EngineHost.MouseDown(0);
+					EngineHost.Frame();
+					EngineHost.MouseUp(0);
+					EngineHost.Frame();
+				}
 				break;
 			}
 			case "key":

@@ -21,6 +21,21 @@ public static class Scenes
 	const string ScriptButtonKids = "Bg:S Text:T Genre:T Corner:S IconGenre:S Delete:S DeleteText:T";
 	const string ButtonKids = "Bg:S Text:T";
 
+	// The roots the UI camera draws (MainClass.UICamera); the main camera draws the building.
+	static readonly string[] UiRoots = { "Layout", "LayoutTop", "LayoutFloating", "Menu", "DayMask", "Telephone" };
+
+	/// <summary>The camera an object is seen through: the UI camera for the HUD, menu and screens.</summary>
+	public static Camera CameraFor(GameObject go)
+	{
+		if (Array.IndexOf(UiRoots, go.transform.root.name) >= 0)
+			foreach (GameObject root in EngineHost.SceneRoots())
+				if (root.name == "Cameras")
+					foreach (Camera c in root.GetComponentsInChildren<Camera>(true))
+						if (c.name == "UICamera")
+							return c;
+		return Camera.main;
+	}
+
 	public static void Register()
 	{
 		EngineHost.RegisterScene("loading", () => Obj("loading").AddComponent<loading>());
@@ -39,7 +54,7 @@ public static class Scenes
 				case 'T': go.AddComponent<TextMesh>(); break;
 				case 'S': go.AddComponent<SpriteRenderer>(); break;
 				case 'C': go.AddComponent<BoxCollider2D>(); break;
-				case 'M': go.AddComponent<ItemMouseOver>(); break;
+				case 'M': Overlay(go.AddComponent<ItemMouseOver>()); break;
 				case 'A': go.AddComponent<Animator>(); break;
 				default: throw new ArgumentException("kind " + k);
 			}
@@ -82,14 +97,17 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// Gives the ItemMouseOver of an object whose own script walks all its children a hover
-	/// overlay child with a renderer, so the engine does not fill the field with a bare child.
+	/// An ItemMouseOver as the scene holds it: an empty description (Unity stores "" for a
+	/// string) and a hover overlay, a hidden child with a renderer (left empty, the engine would
+	/// fill the field with a bare child, which the scripts that walk their children would take
+	/// for one of theirs).
 	/// </summary>
-	static void Overlay(GameObject go)
+	static void Overlay(ItemMouseOver imo)
 	{
-		GameObject o = Obj("overlay", go, "S");
+		imo.description = string.Empty;
+		GameObject o = Obj("overlay", imo.gameObject, "S");
 		o.SetActive(false);
-		go.GetComponent<ItemMouseOver>().overlay = o;
+		imo.overlay = o;
 	}
 
 	static T Add<T>(GameObject go) where T : Component
@@ -123,7 +141,7 @@ public static class Scenes
 		foreach (char k in kinds) {
 			if (k == 'S') p.AddComponent<SpriteRenderer>();
 			else if (k == 'C') p.AddComponent<BoxCollider2D>();
-			else if (k == 'M') p.AddComponent<ItemMouseOver>();
+			else if (k == 'M') Overlay(p.AddComponent<ItemMouseOver>());
 		}
 		Kids(p, kids);
 		return p;
@@ -171,13 +189,13 @@ public static class Scenes
 		Elevator el = Add<Elevator>(Obj("Elevator"));
 		el.ElevatorGO = new GameObject[14];
 		for (int f = -1; f <= 12; f++)
-			el.ElevatorGO[f + 1] = Place(Obj("Elevator_" + f, null, "S"), 0, FloorY(f));
+			el.ElevatorGO[f + 1] = Place(Obj("Elevator_" + f, null, "SCM"), 0, FloorY(f));
 
 		GameObject layout = BuildLayout();
 		GameObject floating = BuildFloating(gc);
 		BuildWorld();
 		GameObject dayMask = BuildDayMask();
-		Camera uiCamera = Add<Camera>(Obj("UICamera"));
+		Camera uiCamera = Add<Camera>(Obj("UICamera", GameObject.Find("Cameras")));
 
 		// MainClass comes last: its Start must follow the Start of the menu, the players and the
 		// screens (which hide themselves), and its Awake only needs GameControl. Its fields of
@@ -366,10 +384,10 @@ public static class Scenes
 		for (int i = 1; i <= 4; i++)
 			Part<InterfaceButton>(lay, "Interface" + i + ":SC", "Text:T Blink:S").index = i - 1;
 		Layout la = Add<Layout>(lay);
-		la.tFameMO = Add<ItemMouseOver>(Kid(lay, "tFameMO:SC"));
-		la.tStatsFame = Add<ItemMouseOver>(Kid(lay, "tStatsFame:SC"));
-		la.audienceTipIMO = Add<ItemMouseOver>(Kid(lay, "audienceTip:SC"));
-		la.audienceTipTopIMO = Add<ItemMouseOver>(Kid(lay, "audienceTipTop:SC"));
+		la.tFameMO = Kid(lay, "tFameMO:SCM").GetComponent<ItemMouseOver>();
+		la.tStatsFame = Kid(lay, "tStatsFame:SCM").GetComponent<ItemMouseOver>();
+		la.audienceTipIMO = Kid(lay, "audienceTip:SCM").GetComponent<ItemMouseOver>();
+		la.audienceTipTopIMO = Kid(lay, "audienceTipTop:SCM").GetComponent<ItemMouseOver>();
 
 		GameObject top = Obj("LayoutTop");
 		Kids(top, "txtAudience:T txtDay:T txtMoney:T Time1:S Time2:S Time3:S");
@@ -398,7 +416,6 @@ public static class Scenes
 		fidelityPrefab = Prefab("FidelityItemPrefab", "SC", "itemIcon:S itemBlock:S itemBg:S itemBgIcon:S itemTxt:T itemTxtPrice:T itemFoot:S itemPrice:S");
 		Add<FidelityItemPrefab>(fidelityPrefab);
 		upgradePrefab = Prefab("UpgradeItemPrefab", "SCM", "itemIcon:S itemBg:S itemBgIcon:S itemTxt:T itemTxtType:T itemTxtPrice:T itemFoot:S");
-		Overlay(upgradePrefab);
 		Add<UpgradeItemPrefab>(upgradePrefab);
 
 		actorPrefab = Prefab("ActorItemPrefab", "SCM", CardKids + " Photo:S");
@@ -412,7 +429,6 @@ public static class Scenes
 
 		emailPrefab = Prefab("EmailItemPrefab", "SCM", "emailSender:T emailSubject:T emailBg:S emailDelete:SCM");
 		Add<TelephoneDelete>(Child(emailPrefab, "emailDelete"));
-		Overlay(emailPrefab);
 		Add<EmailItem>(emailPrefab);
 		antenaPrefab = Prefab("AntenaButtonPrefab", "SC", "");
 		Add<AntenaButton>(antenaPrefab);
@@ -464,6 +480,7 @@ public static class Scenes
 		SortButtons(sm, "MoviesBuySort", 0, 3, 1);
 		SortButtons(sm, "MoviesSellSort", 4, 7, 5);
 		var s_Movies = Add<ScreenMovies>(sm);
+		s_Movies.arrXXX = new int[0]; // a serialized array: empty, not null, in the scene
 		s_Movies.thePrefab = moviePrefab;
 
 		GameObject sa = Obj("ScreenAds", lf, "S");
@@ -725,7 +742,7 @@ public static class Scenes
 			GameObject aud = Obj("parrillaAudience", row);
 			Kid(aud, "bg:S");
 			for (int b = 1; b <= 3; b++)
-				Overlay(Part<parrillaAudienceFace>(aud, "bloque" + b + ":SCM", "ban:S fidelity:S").gameObject);
+				Part<parrillaAudienceFace>(aud, "bloque" + b + ":SCM", "ban:S fidelity:S");
 			Add<ParrillaAudience>(aud);
 		}
 
@@ -764,11 +781,7 @@ public static class Scenes
 		Kids(adv, "txtExplainSub:T EstimatedText:T CostText:T txtBeginMovie:T AcceptBot/Bg:S AcceptBot/Text:T AcceptBot/Mask:S");
 		Add<ProductionAdvancedButton>(Child(adv, "AcceptBot"));
 		for (int i = 0; i < 6; i++)
-		{
-			ProductionSpecialCheckbox box = Part<ProductionSpecialCheckbox>(adv, "special" + i + ":SCM", "labelTxt:T descriptionTxt:T audience:S");
-			box.numOption = i;
-			Overlay(box.gameObject);
-		}
+			Part<ProductionSpecialCheckbox>(adv, "special" + i + ":SCM", "labelTxt:T descriptionTxt:T audience:S").numOption = i;
 		GameObject lib = Obj("Library", sp);
 		Kids(lib, "txtExplain:T txtScores:T txtScoresScore:T txtTitle:T txtFeaturing:T txtAwards:T iconActor:S iconAward:S CopyBot/Bg:S CopyBot/Fit:T");
 		Add<ProductionCopyValuesButton>(Child(lib, "CopyBot"));
@@ -816,12 +829,16 @@ public static class Scenes
 		return Place(Kid(parent, spec), x, FloorY(floor));
 	}
 
-	/// <summary>A WorkerPicture holder ("Working") under a desk.</summary>
-	static void Working(GameObject desk)
+	/// <summary>
+	/// A WorkerPicture holder ("Working") under a desk. A desk's picture starts switched off (it
+	/// shows once a worker sits there; WorkerPicture.Remove relies on that), the news desks' are on.
+	/// </summary>
+	static void Working(GameObject desk, bool active)
 	{
 		GameObject w = Obj("Working", desk);
 		Kids(w, WorkerPictureKids);
 		Add<WorkerPicture>(w);
+		w.SetActive(active);
 	}
 
 	static void BuildWorld()
@@ -843,7 +860,7 @@ public static class Scenes
 			At(null, "Corcho_" + p + ":SCM", 250, f + 1).GetComponent<ItemMouseOver>().owner = p;
 			GameObject news = At(items, "News/News_" + p + ":SCM", -200, f + 1);
 			news.GetComponent<ItemMouseOver>().owner = p;
-			Working(news);
+			Working(news, true);
 			Security sec = Add<Security>(At(items, "Security/Security_" + p + ":S", -300, f + 1));
 			sec.floor = f + 1;
 			sec.owner = p;
@@ -856,7 +873,7 @@ public static class Scenes
 				ws.owner = p;
 				ws.index = y;
 				ws.floor = f + 2;
-				Working(desk);
+				Working(desk, false);
 			}
 
 			GameObject director = At(items, "Director/Director_" + p + ":SCM", -120, f + 3);

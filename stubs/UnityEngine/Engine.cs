@@ -168,7 +168,8 @@ namespace UnityEngine
 		// The concrete type GetComponent adds when the object lacks one (null: nothing is added).
 		internal static Type ConcreteFor(Type type, GameObject go)
 		{
-			if (type == typeof(Renderer)) return go.Comp(typeof(TextMesh)) != null ? typeof(MeshRenderer) : typeof(SpriteRenderer);
+			// As in Unity, an object without a renderer has none; a text object has its MeshRenderer.
+			if (type == typeof(Renderer)) return go.Comp(typeof(TextMesh)) != null ? typeof(MeshRenderer) : null;
 			if (type == typeof(Collider2D)) return typeof(BoxCollider2D);
 			if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
 			if (type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || type == typeof(Transform)) return null;

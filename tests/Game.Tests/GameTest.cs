@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Boots the game the way the host does (scene "loading", which loads "sceneGame") in a fresh data
+/// folder, and drives it with clicks and frames.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string DataDir;
+	protected MainClass Ma;
+
+	protected GameTest()
+	{
+		DataDir = Path.Combine(Path.GetTempPath(), "tvgame-test-" + Guid.NewGuid().ToString("N"));
+		UnityEngine.Random.InitState(1234);
+		EngineHost.Reset(DataDir);
+		Scenes.Register();
+		EngineHost.LoadScene("loading");
+		EngineHost.RunSeconds(1f);
+		Ma = GameObject.Find("_Main").GetComponent<MainClass>();
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset(DataDir);
+		try { Directory.Delete(DataDir, true); } catch (IOException) { }
+	}
+
+	protected Player Hero { get { return Ma.HeroScript; } }
+
+	/// <summary>The menu's new-game path: New game, player, difficulty, mode, continue, channel, Begin.</summary>
+	protected void NewGame(int difficulty = 1, int player = 0, int mode = 0, int channel = -1)
+	{
+		Ma.menu.DoAction("newgame");
+		Ma.menu.SelectPlayer(player);
+		Ma.menu.SelectDifficulty(difficulty);
+		Ma.menu.SelectMode(mode);
+		Ma.menu.DoAction("newgamecontinue");
+		Ma.menu.SetTheme(channel);
+		Ma.menu.DoBegin();
+		EngineHost.RunSeconds(8f);
+		Assert.True(Ma.IsPlaying);
+	}
+
+	/// <summary>Runs game minutes of the day clock.</summary>
+	protected void RunMinutes(int minutes)
+	{
+		int target = Ma.Gt.tHours * 60 + Ma.Gt.tMinutes + minutes;
+		int guard = 0;
+		while (Ma.Gt.tHours * 60 + Ma.Gt.tMinutes < target && guard++ < minutes * 200)
+			EngineHost.Frame();
+	}
+
+	protected void NoErrors()
+	{
+		Assert.True(EngineHost.Errors.Count == 0, EngineHost.Errors.Count == 0 ? "" : EngineHost.Errors[0].ToString());
+	}
+}
