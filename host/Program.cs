@@ -8,7 +8,6 @@
 //   quit              OnApplicationQuit, then exit
 // At the end of input it runs 3 s more and quits. The data folder is GAME_DATA_PATH, else ~/.tvgame.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,22 +23,24 @@ public static class Program
 		EngineHost.LoadScene("loading");
 		EngineHost.RunSeconds(2f);
 
+		// Ends on "quit", at the end of input (after 3 s more) or when the game quits; the
+		// scripts get OnApplicationQuit in each case.
 		string line;
-		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null) {
+		bool quit = false;
+		while (!quit && !EngineHost.QuitRequested && (line = Console.ReadLine()) != null) {
 			line = line.Trim();
-			if (line.Length == 0 || line.StartsWith("#"))
-				continue;
-			if (!Run(line))
-				return 0;
+			if (line == "quit")
+				quit = true;
+			else if (line.Length > 0 && !line.StartsWith("#"))
+				Run(line);
 		}
-		if (!EngineHost.QuitRequested)
+		if (!quit && !EngineHost.QuitRequested)
 			EngineHost.RunSeconds(3f);
-		Quit();
+		EngineHost.ApplicationQuit();
 		return 0;
 	}
 
-	/// <summary>Runs one command; false when the host should exit.</summary>
-	static bool Run(string line)
+	static void Run(string line)
 	{
 		int sp = line.IndexOf(' ');
 		string cmd = sp < 0 ? line : line.Substring(0, sp);
@@ -90,14 +91,10 @@ public static class Program
 					Show(go.transform, arg);
 				break;
 			}
-			case "quit":
-				Quit();
-				return false;
 			default:
 				Console.WriteLine("error: unknown command " + cmd);
 				break;
 		}
-		return !EngineHost.QuitRequested;
 	}
 
 	/// <summary>The object at a path from the scene roots, without making it; reports why not.</summary>
@@ -155,10 +152,5 @@ public static class Program
 			Console.WriteLine(path + ": " + text.text);
 		foreach (Transform child in t)
 			Show(child, path + "/" + child.name);
-	}
-
-	static void Quit()
-	{
-		EngineHost.ApplicationQuit();
 	}
 }

@@ -151,7 +151,7 @@ public static class Scenes
 
 	static void BuildGame()
 	{
-		Cameras();
+		Camera uiCamera = Cameras();
 
 		// GameControl.Awake sets GameControl.control, which MainClass.Awake uses.
 		Add<GameControl>(Obj("GameControl"));
@@ -175,7 +175,6 @@ public static class Scenes
 			players[i] = BuildPlayer(i);
 		gc.Players = players;
 
-
 		Audience au = Add<Audience>(Obj("Audience"));
 		au.p0 = players[0];
 		au.p1 = players[1];
@@ -195,7 +194,6 @@ public static class Scenes
 		GameObject floating = BuildFloating(gc);
 		BuildWorld();
 		GameObject dayMask = BuildDayMask();
-		Camera uiCamera = Add<Camera>(Obj("UICamera", GameObject.Find("Cameras")));
 
 		// MainClass comes last: its Start must follow the Start of the menu, the players and the
 		// screens (which hide themselves), and its Awake only needs GameControl. Its fields of
@@ -212,16 +210,19 @@ public static class Scenes
 		Add<Gametime>(main);
 	}
 
-	static void Cameras()
+	/// <summary>The cameras; returns the UI camera.</summary>
+	static Camera Cameras()
 	{
-		// Camera.main has a parent (MainClass.Awake reads it as AllCameras); the cameras sit at the
-		// local heights ResetInitialPositions gives them.
+		// Camera.main has a parent (MainClass.Awake reads it as AllCameras); the main and
+		// background cameras sit at the local heights ResetInitialPositions gives them, the UI
+		// camera stays on the parent.
 		GameObject all = Obj("Cameras");
 		GameObject cam = Place(Obj("Main Camera", all), 0, -87);
 		cam.tag = "MainCamera";
 		Add<Camera>(cam);
 		Add<Shake>(cam);
 		Add<Camera>(Place(Obj("BackgroundCamera"), 0, 3));
+		return Add<Camera>(Obj("UICamera", all));
 	}
 
 	static Player BuildPlayer(int i)
@@ -418,14 +419,8 @@ public static class Scenes
 		upgradePrefab = Prefab("UpgradeItemPrefab", "SCM", "itemIcon:S itemBg:S itemBgIcon:S itemTxt:T itemTxtType:T itemTxtPrice:T itemFoot:S");
 		Add<UpgradeItemPrefab>(upgradePrefab);
 
-		actorPrefab = Prefab("ActorItemPrefab", "SCM", CardKids + " Photo:S");
-		Kids(Obj("Picture", actorPrefab), ActorPictureKids);
-		Add<ActorPicture>(Child(actorPrefab, "Picture"));
-		Add<ActorItem>(actorPrefab);
-		workerPrefab = Prefab("WorkerItemPrefab", "SCM", CardKids);
-		Kids(Obj("Picture", workerPrefab), WorkerPictureKids);
-		Add<WorkerPicture>(Child(workerPrefab, "Picture"));
-		Add<WorkerItem>(workerPrefab);
+		actorPrefab = ActorCard(Prefab("ActorItemPrefab", "SCM", "")).gameObject;
+		workerPrefab = WorkerCard(Prefab("WorkerItemPrefab", "SCM", "")).gameObject;
 
 		emailPrefab = Prefab("EmailItemPrefab", "SCM", "emailSender:T emailSubject:T emailBg:S emailDelete:SCM");
 		Add<TelephoneDelete>(Child(emailPrefab, "emailDelete"));
@@ -434,22 +429,20 @@ public static class Scenes
 		Add<AntenaButton>(antenaPrefab);
 	}
 
-	/// <summary>A worker card placed in the scene (ScreenWorkers lists its children).</summary>
-	static WorkerItem WorkerCard(GameObject parent, string name)
+	/// <summary>
+	/// A worker card: texts and sprites, and the picture as the one child without a renderer.
+	/// </summary>
+	static WorkerItem WorkerCard(GameObject card)
 	{
-		GameObject card = Obj(name, parent, "SCM");
 		Kids(card, CardKids);
-		Kids(Obj("Picture", card), WorkerPictureKids);
-		Add<WorkerPicture>(Child(card, "Picture"));
+		Part<WorkerPicture>(card, "Picture", WorkerPictureKids);
 		return Add<WorkerItem>(card);
 	}
 
-	static ActorItem ActorCard(GameObject parent, string name)
+	static ActorItem ActorCard(GameObject card)
 	{
-		GameObject card = Obj(name, parent, "SCM");
 		Kids(card, CardKids + " Photo:S");
-		Kids(Obj("Picture", card), ActorPictureKids);
-		Add<ActorPicture>(Child(card, "Picture"));
+		Part<ActorPicture>(card, "Picture", ActorPictureKids);
 		return Add<ActorItem>(card);
 	}
 
@@ -479,31 +472,31 @@ public static class Scenes
 		Part<MoviesReroll>(sm, "MoviesReroll:C", ButtonKids);
 		SortButtons(sm, "MoviesBuySort", 0, 3, 1);
 		SortButtons(sm, "MoviesSellSort", 4, 7, 5);
-		var s_Movies = Add<ScreenMovies>(sm);
-		s_Movies.arrXXX = new int[0]; // a serialized array: empty, not null, in the scene
-		s_Movies.thePrefab = moviePrefab;
+		ScreenMovies movies = Add<ScreenMovies>(sm);
+		movies.arrXXX = new int[0]; // a serialized array: empty, not null, in the scene
+		movies.thePrefab = moviePrefab;
 
 		GameObject sa = Obj("ScreenAds", lf, "S");
 		Kids(sa, "TxtSellQ:T BgLeft:S BgRight:S AdsExit:SCM Ads4Buy Ads4Sell");
 		Part<AdsReroll>(sa, "AdsReroll:C", ButtonKids);
 		SortButtons(sa, "AdsBuySort", 0, 3, 1);
 		SortButtons(sa, "AdsSellSort", 4, 7, 5);
-		var s_Ads = Add<ScreenAds>(sa);
-		s_Ads.thePrefab = adPrefab;
+		ScreenAds ads = Add<ScreenAds>(sa);
+		ads.thePrefab = adPrefab;
 
 		GameObject sn = Obj("ScreenNews", lf, "S");
 		Kids(sn, "BgLeft:S BgRight:S NewsExit:SCM Fidelitys4Buy Fidelitys4Sell");
-		var s_News = Add<ScreenNews>(sn);
-		s_News.thePrefab = fidelityPrefab;
+		ScreenNews news = Add<ScreenNews>(sn);
+		news.thePrefab = fidelityPrefab;
 
 		// Workers: the hire list is ten cards placed in the scene.
 		GameObject sw = Obj("ScreenWorkers", lf, "S");
 		Kid(sw, "WorkersExit:SCM");
 		GameObject hire = Obj("WorkersHire", sw);
 		for (int i = 0; i < 10; i++)
-			WorkerCard(hire, "worker_" + i);
-		var s_Workers = Add<ScreenWorkers>(sw);
-		s_Workers.thePrefab = workerPrefab;
+			WorkerCard(Obj("worker_" + i, hire, "SCM"));
+		ScreenWorkers workers = Add<ScreenWorkers>(sw);
+		workers.thePrefab = workerPrefab;
 
 		GameObject sww = Obj("ScreenWorkerWorking", lf, "S");
 		Kids(sww, "WorkerWorkingExit:SCM Actions:T Worker");
@@ -522,11 +515,11 @@ public static class Scenes
 		Part<ProdBotDirection>(library, "BotDown:SC").type = 1;
 		Kid(sww, "ScriptButtons/ScriptsOwned:T");
 		ScriptButtons(sww);
-		WorkerCard(sww, "worker_0");
-		var s_WorkerWorking = Add<ScreenWorkerWorking>(sww);
-		s_WorkerWorking.thePrefab = workerPrefab;
-		s_WorkerWorking.theMoviePrefab = moviePrefab;
-		s_WorkerWorking.moviesLibrary = Kid(library, "moviesLibrary");
+		WorkerCard(Obj("worker_0", sww, "SCM"));
+		ScreenWorkerWorking workerWorking = Add<ScreenWorkerWorking>(sww);
+		workerWorking.thePrefab = workerPrefab;
+		workerWorking.theMoviePrefab = moviePrefab;
+		workerWorking.moviesLibrary = Kid(library, "moviesLibrary");
 
 		GameObject se = Obj("ScreenEmail", lf, "S");
 		Kids(se, "Sender:T Date:T Body:T Answer:T Quest:T QuestReward:T EmailExit:SCM PortraitImage:S PortraitBg:S Delete:SC");
@@ -534,9 +527,9 @@ public static class Scenes
 		Kids(se, "Bots/BotYesTxt:T Bots/BotYes:SC Bots/BotNoTxt:T Bots/BotNo:SC Bots/Bg:S");
 		Kids(se, "BotsAwards/BotAwardsTxt:T BotsAwards/BotAwards:SC BotsAwards/Bg:S");
 		Kids(se, "BotsEvent/BotOp1:SC BotsEvent/BotOp2:SC BotsEvent/BotOp3:SC BotsEvent/Bg:S");
-		var s_Email = Add<ScreenEmail>(se);
-		s_Email.thePrefab = workerPrefab;
-		s_Email.theActorPrefab = actorPrefab;
+		ScreenEmail email = Add<ScreenEmail>(se);
+		email.thePrefab = workerPrefab;
+		email.theActorPrefab = actorPrefab;
 
 		GameObject snp = Obj("ScreenNewspaper", lf, "S");
 		Kids(snp, "newsHeadline:T newsBody:T numText:T newsBg:S weatherToday:SM weatherTomorrow:SM audienceText:T audienceBg:S newsTipBody:T NewspaperExit:SCM");
@@ -561,15 +554,14 @@ public static class Scenes
 		Add<ActorPayButton>(Child(sac, "AcceptBot"));
 		foreach (string role in new[] { "Main", "Secondary" }) {
 			GameObject portrait = Kid(sac, "Portraits/" + role);
-			Kids(Obj("Actor", portrait), ActorPictureKids);
-			Add<ActorPicture>(Child(portrait, "Actor"));
-			ActorCard(portrait, "Bg");
+			Part<ActorPicture>(portrait, "Actor", ActorPictureKids);
+			ActorCard(Obj("Bg", portrait, "SCM"));
 			Add<RemoveActorButton>(Kid(portrait, "Remove:SC")).num = role == "Main" ? 1 : 2;
 		}
 		Part<ActorsRestoreButton>(sac, "RestoreBot:C", ButtonKids);
 		ScriptButtons(sac);
-		var s_Actors = Add<ScreenActors>(sac);
-		s_Actors.thePrefab = actorPrefab;
+		ScreenActors actors = Add<ScreenActors>(sac);
+		actors.thePrefab = actorPrefab;
 
 		BuildProduction(lf);
 
@@ -589,13 +581,13 @@ public static class Scenes
 
 		GameObject st = Obj("ScreenTech", lf, "S");
 		Kids(st, "TxtUpgradesWarning:T TechExit:SCM tUpgrades");
-		var s_Tech = Add<ScreenTech>(st);
-		s_Tech.thePrefab = upgradePrefab;
+		ScreenTech tech = Add<ScreenTech>(st);
+		tech.thePrefab = upgradePrefab;
 
 		GameObject sam = Obj("ScreenAwardsMovies", lf, "S");
 		Kids(sam, "TxtDescription:T AwardsMoviesExit:SCM Movies4Sell");
-		var s_AwardsMovies = Add<ScreenAwardsMovies>(sam);
-		s_AwardsMovies.thePrefab = moviePrefab;
+		ScreenAwardsMovies awardsMovies = Add<ScreenAwardsMovies>(sam);
+		awardsMovies.thePrefab = moviePrefab;
 
 		GameObject saw = Obj("ScreenAwards", lf, "S");
 		Kids(saw, "txtTitle:T AwardsExit:SCM " + Seq("AwardsMask{0}:S", 1, 5));
@@ -609,8 +601,8 @@ public static class Scenes
 		Kids(sev, "TxtHeadline:T TxtDescription:T TxtBottom:T EventsExit:SCM");
 		for (int i = 1; i <= 3; i++)
 			Add<EventButton>(Kid(sev, "Reporter" + i + ":C")).reporter = i - 1;
-		var s_Events = Add<ScreenEvents>(sev);
-		s_Events.thePrefab = workerPrefab;
+		ScreenEvents events = Add<ScreenEvents>(sev);
+		events.thePrefab = workerPrefab;
 
 		GameObject swl = Obj("ScreenWinLose", lf, "S");
 		Kids(swl, "TxtResult:T TxtResultSub:T TxtDescription1:T TxtDescription2:T TxtDescription3:T TxtScore:T BgWin:S BgLose:S BgEndless:S Face:S");
@@ -629,8 +621,8 @@ public static class Scenes
 		GameObject san = Obj("ScreenAntenas", lf, "S");
 		Kids(san, "Background:SC Popup:S Popup/potencyTxt:T Popup/costTxt:T Popup/audience0:S Popup/audience1:S antenaIcon:S viewersTxt:T availableTxt:T antenaExplainTxt:T BgWindow:S AntenasExit:SCM");
 		Add<AntenasMap>(Child(san, "Background"));
-		var s_Antenas = Add<ScreenAntenas>(san);
-		s_Antenas.thePrefab = antenaPrefab;
+		ScreenAntenas antenas = Add<ScreenAntenas>(san);
+		antenas.thePrefab = antenaPrefab;
 
 		GameObject shm = Obj("ScreenHelpMovies", lf, "S");
 		Kids(shm, "TxtType:T TxtDescription:T Bg:S BgMask:S HelpMoviesExit:SCM");
@@ -653,9 +645,9 @@ public static class Scenes
 		Part<MovieTip>(lf, "MovieTip", "TipBg:S TipTitle:T TipGenre:T TipDescription:T TipRating:T TipTxtRating:T TipBlocks:S SprFreshness:S SprRating:S SprIcon:S TipTxtBlocks:T TipTxtFreshness:T TipTxtFreshnessExpl:T Poster:S");
 		Part<MarketingTip>(lf, "MarketingTip", "TipBg:S TipTitle:T TipDescription:T");
 		Part<FidelityTip>(lf, "FidelityTip", "TipBg:S TipTitle:T TipDescription:T TipBlocks:T TipExpire:T TipExplain:T SprFace:S SprFaceBg:S SprBlocks:S SprExpire:S");
-		var actorTip = Part<ActorTip>(lf, "ActorTip", "TipBg:S TipTitleBg:S TipTitle:T TipLevelIzq:T TipLevelDer:T TipLevelIzqOver:T TipLevelDerOver:T TipStars:S " + Seq("TipCat{0}:S", 1, 12));
+		ActorTip actorTip = Part<ActorTip>(lf, "ActorTip", "TipBg:S TipTitleBg:S TipTitle:T TipLevelIzq:T TipLevelDer:T TipLevelIzqOver:T TipLevelDerOver:T TipStars:S " + Seq("TipCat{0}:S", 1, 12));
 		actorTip.theBg = actorTip.transform.Find("TipBg");
-		var workerTip = Part<WorkerTip>(lf, "WorkerTip", "TipBg:S TipTitleBg:S TipTitle:T TipLevelIzq:T TipLevelDer:T TipStars:S " + Seq("TipCat{0}:S", 1, 12));
+		WorkerTip workerTip = Part<WorkerTip>(lf, "WorkerTip", "TipBg:S TipTitleBg:S TipTitle:T TipLevelIzq:T TipLevelDer:T TipStars:S " + Seq("TipCat{0}:S", 1, 12));
 		workerTip.theBg = workerTip.transform.Find("TipBg");
 		Part<StatsTip>(lf, "StatsTip", "Bg:S Movie:T Audience:T Rating:T Icon:S IconBg:S Arrow:S");
 		Part<TvADTip>(lf, "TvADTip", "Bg:S Movie:T Audience:T Rating:T Icon:S Arrow:S");
@@ -773,10 +765,8 @@ public static class Scenes
 		}
 		Part<ProductionStartButton>(sp, "ContinueBot:C", ButtonKids);
 		ScriptButtons(sp);
-		Kids(Obj("MainActor", sp), ActorPictureKids);
-		Add<ActorPicture>(Child(sp, "MainActor"));
-		Kids(Obj("SecondaryActor", sp), ActorPictureKids);
-		Add<ActorPicture>(Child(sp, "SecondaryActor"));
+		Part<ActorPicture>(sp, "MainActor", ActorPictureKids);
+		Part<ActorPicture>(sp, "SecondaryActor", ActorPictureKids);
 		GameObject adv = Obj("AdvancedOptions", sp);
 		Kids(adv, "txtExplainSub:T EstimatedText:T CostText:T txtBeginMovie:T AcceptBot/Bg:S AcceptBot/Text:T AcceptBot/Mask:S");
 		Add<ProductionAdvancedButton>(Child(adv, "AcceptBot"));
@@ -835,10 +825,7 @@ public static class Scenes
 	/// </summary>
 	static void Working(GameObject desk, bool active)
 	{
-		GameObject w = Obj("Working", desk);
-		Kids(w, WorkerPictureKids);
-		Add<WorkerPicture>(w);
-		w.SetActive(active);
+		Part<WorkerPicture>(desk, "Working", WorkerPictureKids).gameObject.SetActive(active);
 	}
 
 	static void BuildWorld()

@@ -173,6 +173,8 @@ namespace UnityEngine
 			if (type == typeof(Collider2D)) return typeof(BoxCollider2D);
 			if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
 			if (type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || type == typeof(Transform)) return null;
+			// A root object holds only the game scripts the scene put on it, as in Unity.
+			if (typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly != engineAsm && go.transform.parent == null) return null;
 			return type;
 		}
 
@@ -353,7 +355,7 @@ namespace UnityEngine
 		static int FillKind(Type ft)
 		{
 			if (typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly != engineAsm) return 1;
-			if (typeof(Component).IsAssignableFrom(ft) || ft == typeof(GameObject)) return 2;
+			if (typeof(Component).IsAssignableFrom(ft)) return 2;
 			if (ft == typeof(Sprite) || ft == typeof(Texture2D) || ft == typeof(Texture) || ft == typeof(AudioClip) || ft == typeof(Material)) return 3;
 			return 0;
 		}

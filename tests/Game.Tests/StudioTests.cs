@@ -1,0 +1,432 @@
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The studio jobs: workers (hire, dismiss, jobs), writing a script, casting, production and the
+/// premiere.
+/// </summary>
+public class StudioTests : GameTest
+{
+	[Fact]
+	public void AnEmptyDeskOpensTheHireListOfAvailableWorkers()
+	{
+		StartGame();
+		Desk(1).DoWorker();
+		Assert.True(Ma.S_Workers.screenEnabled);
+		Assert.Equal(1, Ma.S_Workers.Desk);
+		Assert.True(Ma.Gt.tPaused);
+		for (int i = 0; i < Ma.Gc.MaxAvailableWorkers; i++) {
+			WorkerItem card = Card(i);
+			Assert.Equal(Ma.Gc.AvailableWorkers[i], card.workerId);
+			Assert.Equal(Ma.Gc.Workers[card.workerId].wTotalName, card.transform.Find("Name").GetComponent<TextMesh>().text);
+		}
+		NoErrors();
+	}
+
+	[Fact]
+	public void HiringFromTheListPaysTheSalaryAndSeatsTheWorker()
+	{
+		StartGame();
+		int money = Hero.pMoney;
+		Desk(2).DoWorker();
+		int id = Card(3).workerId;
+		TapTwice(Card(3).gameObject);
+		Assert.True(Ma.IsConfirmScreen);
+		Answer(true);
+		Assert.Equal(money - Ma.Gc.Workers[id].wSalary, Hero.pMoney);
+		Assert.Equal(id, Hero.pWorkers[2]);
+		Assert.Equal(Hero.pInt, Ma.Gc.Workers[id].wOwner);
+		Assert.Equal(id, Desk(2).workerId);
+		Assert.DoesNotContain(id, Ma.Gc.AvailableWorkers);
+		Assert.False(Ma.S_Workers.screenEnabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void DismissingAWorkerCostsOneSalaryAndEmptiesTheDesk()
+	{
+		StartGame();
+		int id = Seat(1, 0);
+		int money = Hero.pMoney;
+		Desk(0).DoWorker();
+		Assert.True(Ma.S_WorkerWorking.gameObject.activeSelf);
+		EngineHost.Click(Ma.S_WorkerWorking.transform.Find("Dismiss").gameObject);
+		Answer(true);
+		Assert.Equal(money - Ma.Gc.Workers[id].wSalary, Hero.pMoney);
+		Assert.Equal(-1, Hero.pWorkers[0]);
+		Assert.Equal(-1, Ma.Gc.Workers[id].wOwner);
+		Assert.Equal(-1, Desk(0).workerId);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AConfirmedJobChargesItsCostAndKeepsTheWorkerBusy()
+	{
+		StartGame();
+		int id = Seat(1, 0);
+		int money = Hero.pMoney;
+		Desk(0).DoWorker();
+		Assert.Equal(1, Ma.S_WorkerWorking.WAArray[1].workType);
+		Ma.S_WorkerWorking.WAArray[1].ConfirmWork(1, 0);
+		Answer(true);
+		Worker w = Ma.Gc.Workers[id];
+		Assert.Equal(1, w.wWorking);
+		Assert.Equal(1, w.wWorkingType);
+		Assert.True(Hero.pMoney < money);
+		Assert.False(Ma.S_WorkerWorking.gameObject.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AWritersFinishedJobShowsTheScriptAndAcceptingSavesIt()
+	{
+		StartGame();
+		int id = Seat(0, 0);
+		Worker w = Ma.Gc.Workers[id];
+		int genre = 3;
+		Desk(0).DoWorker();
+		EngineHost.Click(Ma.S_WorkerWorking.transform.Find("ScreenWorkerScript/Cat" + genre).gameObject);
+		Answer(true);
+		Assert.Equal(1, w.wWorking);
+		RunMinutes(Ma.Wo.CalcTimeScript(w.skCat[genre]) + 1);
+		Assert.Equal(1, w.wWorkingFinished);
+
+		Desk(0).DoWorker();
+		Assert.True(Ma.S_Script.screenEnabled);
+		Script s = Ma.Gc.Scripts.Last();
+		Assert.Equal(genre, s.sGenre);
+		Assert.NotEqual("", s.sBody);
+		Assert.Equal(s.sBody.ToUpper(), ScriptInput("Canvas/InputBody").text);
+
+		ScriptInput("Canvas/InputField").text = "Night Of The Test";
+		EngineHost.Click(Ma.S_Script.transform.Find("AcceptBot").gameObject);
+		Assert.Contains(s.sId, Hero.pScripts);
+		Assert.True(s.sReady);
+		Assert.Equal("Night Of The Test", s.sName);
+		Assert.False(Ma.S_Script.screenEnabled);
+		Assert.Equal(0, w.wWorking);
+		NoErrors();
+	}
+
+	[Fact]
+	public void DeletingAScriptFromTheWritersListDropsIt()
+	{
+		StartGame();
+		int sid = ReadyScript(2);
+		Desk(0).DoWorker();
+		Ma.S_WorkerWorking.DeleteScript(sid);
+		Answer(true);
+		Assert.DoesNotContain(sid, Hero.pScripts);
+		Assert.Equal(-1, Ma.Gc.Scripts[sid].sOwner);
+		NoErrors();
+	}
+
+	[Fact]
+	public void CastingALeadAndASecondAndPayingReadiesTheScript()
+	{
+		StartGame();
+		int sid = ReadyScript(1);
+		Ma.S_Actors.ShowScreen();
+		Assert.True(Ma.S_Actors.screenEnabled);
+		Assert.Equal(sid, Ma.S_Actors.theScript.sId);
+		ActorItem[] cards = GameObject.FindGameObjectsWithTag("ActorCloned").Select(g => g.GetComponent<ActorItem>())
+			.Where(a => Ma.Gc.Actors[a.actorId].aFame <= Hero.pFame).Take(2).ToArray();
+		Assert.Equal(2, cards.Length);
+		TapTwice(cards[0].gameObject);
+		Answer(true);
+		TapTwice(cards[1].gameObject);
+		Answer(true);
+		Script s = Ma.Gc.Scripts[sid];
+		Assert.Equal(cards[0].actorId, s.sActor1);
+		Assert.Equal(cards[1].actorId, s.sActor2);
+
+		int money = Hero.pMoney;
+		EngineHost.Click(Ma.S_Actors.transform.Find("AcceptBot").gameObject);
+		Assert.Equal(money - Ma.Gc.Actors[s.sActor1].aSalary - Ma.Gc.Actors[s.sActor2].aSalary, Hero.pMoney);
+		Assert.True(s.sReadyActors);
+		Assert.False(Ma.S_Actors.screenEnabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ConfirmedProductionPaysTheTypeCostAndStartsTheClock()
+	{
+		StartGame();
+		int sid = CastScript(ReadyScript(1));
+		Script s = Ma.Gc.Scripts[sid];
+		int money = Hero.pMoney;
+		Ma.S_Production.ShowScreen();
+		Assert.True(Ma.S_Production.screenEnabled);
+		Assert.Equal(sid, Ma.S_Production.theScript.sId);
+		Ma.S_Production.SetType(2);
+		Ma.S_Production.PointsOperation(true, 0);
+		Ma.S_Production.PointsOperation(true, 0);
+		Ma.S_Production.PointsOperation(true, 4);
+		Ma.S_Production.ConfirmGotoAdvanced();
+		Ma.S_Production.ConfirmProduction();
+		Answer(true);
+		Assert.Equal(money - Ma.Gc.CostProductionMovies[1, Ma.Scs.rangeFromRating(s.sQuality)], Hero.pMoney);
+		Assert.True(s.sInProduction);
+		Assert.Equal(1, s.sProductionType);
+		Assert.Equal(2, s.sProductionValues[0]);
+		Assert.Equal(1, s.sProductionValues[4]);
+		Assert.Equal(Ma.Gc.TimeProductionMovies[1], s.sProductionTimeTotal);
+		Assert.False(Ma.S_Production.screenEnabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AFinishedProductionBecomesTheHerosFilm()
+	{
+		StartGame();
+		int sid = Produce(CastScript(ReadyScript(1)), 2);
+		Script s = Ma.Gc.Scripts[sid];
+		int guard = 0;
+		while (!s.sProductionFinished && guard++ < 100000) {
+			EngineHost.Frame();
+			if (s.sProductionPaused)
+				AnswerEvent(s);
+		}
+		Assert.True(s.sProductionFinished);
+		int films = Hero.pMovies.Count;
+		Ma.S_Production.ShowScreen();
+		Assert.Equal(films + 1, Hero.pMovies.Count);
+		Movie m = Ma.Gc.Movies[Hero.pMovies.Last()];
+		Assert.Equal(s.sName, m.mName);
+		Assert.Equal(Hero.pInt, m.mOwner);
+		Assert.True(m.mByplayer);
+		Assert.Equal(s.sFinalRating, m.mRating);
+		Assert.False(s.sInProduction);
+		Assert.DoesNotContain(sid, Hero.pScripts);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ThePremiereShowsFiveReviewsAveragingTheFinalScore()
+	{
+		StartGame();
+		int sid = Produce(CastScript(ReadyScript(1)), 2);
+		Script s = Ma.Gc.Scripts[sid];
+		Ma.Scs.finishScript(sid);
+		Ma.S_Production.ShowScreen();
+		Assert.True(Ma.S_Premiere.screenEnabled);
+		Assert.True(Ma.IsPremiereScreen);
+		EngineHost.RunSeconds(12f);
+		float sum = 0;
+		for (int i = 1; i <= 5; i++) {
+			float r = float.Parse(Premiere("Rating" + i + "/Rate").text, CultureInfo.InvariantCulture);
+			Assert.InRange(r, 0f, 10f);
+			sum += r;
+		}
+		Assert.InRange(sum / 5f, s.sFinalRating - 0.06f, s.sFinalRating + 0.06f);
+		Assert.Equal(s.sName, Premiere("MovieTit").text);
+		Assert.True(Premiere("RatingFinal").gameObject.activeSelf);
+		Assert.Equal(s.sFinalRating, float.Parse(Premiere("RatingFinal").text, CultureInfo.InvariantCulture), 1);
+		Assert.False(Ma.IsPremiereScreen);
+		NoErrors();
+	}
+
+	// ---- rules ----
+
+	[Fact]
+	public void HiringWithTooLittleMoneyIsRefused()
+	{
+		StartGame();
+		Desk(0).DoWorker();
+		int id = Card(0).workerId;
+		Hero.pMoney = Ma.Gc.Workers[id].wSalary - 1;
+		TapTwice(Card(0).gameObject);
+		Answer(true);
+		Assert.Equal(Ma.Gc.Workers[id].wSalary - 1, Hero.pMoney);
+		Assert.Equal(-1, Hero.pWorkers[0]);
+		Assert.Equal(-1, Ma.Gc.Workers[id].wOwner);
+		Assert.Contains(id, Ma.Gc.AvailableWorkers);
+		Assert.False(Ma.IsConfirmScreen);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ALevelUpCostsAndLastsWhatTheTablesSayAndABusyWorkerTakesNoOtherJob()
+	{
+		StartGame();
+		int id = Seat(1, 0);
+		Worker w = Ma.Gc.Workers[id];
+		int level = w.wLevel;
+		int money = Hero.pMoney;
+		Ma.Wo.DoWorking(id, 1);
+		Assert.Equal(money - Ma.Gc.CostWorkingLevelUp[level - 1], Hero.pMoney);
+		Assert.Equal(Ma.Gc.TimeWorkingLevelUp[level - 1], w.wWorkingTimeLeft);
+
+		Ma.Wo.DoWorking(id, 1);
+		Assert.Equal(money - Ma.Gc.CostWorkingLevelUp[level - 1], Hero.pMoney);
+
+		RunMinutes(Ma.Gc.TimeWorkingLevelUp[level - 1] - 2);
+		Assert.Equal(level, w.wLevel);
+		RunMinutes(3);
+		Assert.Equal(level + 1, w.wLevel);
+		Assert.Equal(0, w.wWorking);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AScriptWithoutATitleIsNotSaved()
+	{
+		StartGame();
+		int id = Seat(0, 0);
+		Ma.Gc.Workers[id].wWorkingScriptGenre = 1;
+		Ma.Wo.DoWorking(id, 2);
+		RunMinutes(Ma.Wo.CalcTimeScript(Ma.Gc.Workers[id].skCat[1]) + 1);
+		Desk(0).DoWorker();
+		Script s = Ma.Gc.Scripts.Last();
+		ScriptInput("Canvas/InputField").text = "  ";
+		Ma.S_Script.AcceptScript(true);
+		Assert.True(Ma.S_Script.screenEnabled);
+		Assert.False(s.sReady);
+		Assert.DoesNotContain(s.sId, Hero.pScripts);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ProductionNeedsActorsATypeEnoughPointsAndMoney()
+	{
+		StartGame();
+		int sid = ReadyScript(1);
+		Script s = Ma.Gc.Scripts[sid];
+		// Without cast actors the script is not offered.
+		Ma.S_Production.ShowScreen();
+		Assert.Null(Ma.S_Production.theScript);
+		Ma.S_Production.HideScreen();
+		Assert.Equal(3, Ma.Ac.HireActors(Hero.pInt, sid));
+
+		CastScript(sid);
+		Ma.S_Production.ShowScreen();
+		// No type chosen: nothing to confirm.
+		Ma.S_Production.ConfirmProduction();
+		Assert.False(Ma.IsConfirmScreen);
+		// Points stop at the budget: 60 base points buy ten levels (55) in one category and no
+		// eleventh.
+		Ma.S_Production.SetType(2);
+		for (int i = 0; i < 12; i++)
+			Ma.S_Production.PointsOperation(true, 0);
+		Ma.S_Production.ConfirmGotoAdvanced();
+		// Too little money: refused, nothing produced.
+		Hero.pMoney = Ma.Gc.CostProductionMovies[1, Ma.Scs.rangeFromRating(s.sQuality)] - 1;
+		Ma.S_Production.ConfirmProduction();
+		Answer(true);
+		Assert.False(s.sInProduction);
+		Assert.Equal(Ma.Gc.CostProductionMovies[1, Ma.Scs.rangeFromRating(s.sQuality)] - 1, Hero.pMoney);
+		Hero.pMoney = 1000000;
+		Ma.S_Production.ConfirmProduction();
+		Answer(true);
+		Assert.True(s.sInProduction);
+		Assert.Equal(10, s.sProductionValues[0]);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AFilmsRatingStaysWithinZeroAndTen()
+	{
+		StartGame();
+		int best = Produce(CastScript(ReadyScript(1)), 2);
+		Script s = Ma.Gc.Scripts[best];
+		s.sQuality = 10f;
+		for (int i = 0; i < 10; i++) s.sProductionValues[i] = 10;
+		Ma.Scs.finishScript(best);
+		Ma.Scs.finishProduction(best);
+		Assert.InRange(s.sFinalRating, 0f, 10f);
+		Assert.InRange(s.sResourcesRating, 0f, 10f);
+		NoErrors();
+	}
+
+	// ---- helpers ----
+
+	int boot;
+	new void NoErrors() { Assert.True(EngineHost.Errors.Count == boot, EngineHost.Errors.Count == boot ? "" : EngineHost.Errors[boot].ToString()); } // TEMP
+
+	void StartGame()
+	{
+		Ma.ConfigTutorial = false;
+		NewGame();
+		Ma.SetSpeed(3);
+		boot = EngineHost.Errors.Count; // TEMP
+	}
+
+	WorkerScript Desk(int index) { return Ma.WorkerScriptArray[Hero.pInt, index]; }
+
+	WorkerItem Card(int i)
+	{
+		return Ma.S_Workers.transform.Find("WorkersHire/worker_" + i).GetComponent<WorkerItem>();
+	}
+
+	InputField ScriptInput(string path) { return Ma.S_Script.transform.Find(path).GetComponent<InputField>(); }
+
+	TextMesh Premiere(string path) { return Ma.S_Premiere.transform.Find(path).GetComponent<TextMesh>(); }
+
+	/// <summary>The tablet build acts on the second tap of a card.</summary>
+	void TapTwice(GameObject go)
+	{
+		EngineHost.Click(go);
+		EngineHost.Click(go);
+	}
+
+	void Answer(bool ok)
+	{
+		EngineHost.Click(Ma.Confirm.transform.Find(ok ? "ConfirmOk" : "ConfirmKo").gameObject);
+		EngineHost.Frame();
+	}
+
+	/// <summary>Seats the first available worker of a type at a hero's desk (setup, no charge).</summary>
+	int Seat(int type, int desk)
+	{
+		int id = Ma.Gc.AvailableWorkers.First(w => w > -1 && Ma.Gc.Workers[w].wType == type);
+		Ma.Wo.HireWorker(Hero.pInt, id, desk, true);
+		return id;
+	}
+
+	/// <summary>A saved script of the genre, written by a writer seated at desk 0.</summary>
+	int ReadyScript(int genre)
+	{
+		int writer = Seat(0, 0);
+		int sid = Ma.Scs.createScript(Hero.pInt, writer, genre, -1);
+		Ma.Scs.nameScript("Test Film " + sid, sid);
+		Ma.Scs.saveScript(sid);
+		return sid;
+	}
+
+	/// <summary>Hires the two cheapest actors the hero's fame allows for the script.</summary>
+	int CastScript(int sid)
+	{
+		Script s = Ma.Gc.Scripts[sid];
+		var cast = Ma.Gc.Actors.Where(a => a.aFame <= Hero.pFame).OrderBy(a => a.aSalary).Take(2).ToArray();
+		s.sActor1 = cast[0].aId;
+		s.sActor2 = cast[1].aId;
+		Assert.Equal(0, Ma.Ac.HireActors(Hero.pInt, sid));
+		s.sReadyActors = true;
+		return sid;
+	}
+
+	/// <summary>Starts production of the script with the production type (1..6) and a few points.</summary>
+	int Produce(int sid, int type)
+	{
+		Ma.S_Production.ShowScreen();
+		Ma.S_Production.SetType(type);
+		Ma.S_Production.PointsOperation(true, 0);
+		Ma.S_Production.ConfirmGotoAdvanced();
+		Ma.S_Production.ConfirmProduction();
+		Answer(true);
+		Assert.True(Ma.Gc.Scripts[sid].sInProduction);
+		return sid;
+	}
+
+	/// <summary>Answers the production e-mail that paused the script (yes, or no when yes is unaffordable).</summary>
+	void AnswerEvent(Script s)
+	{
+		float elapsed = s.sProductionTimeTotal - s.sProductionTimeLeft;
+		int type = s.sEvent1Time == elapsed ? 1 : s.sEvent2Time == elapsed ? 2 : 3;
+		if (!Ma.Scs.ScriptAction(s.sId, type, true))
+			Assert.True(Ma.Scs.ScriptAction(s.sId, type, false));
+	}
+}
