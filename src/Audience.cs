@@ -589,8 +589,8 @@ public class Audience:MonoBehaviour
 						{
 							
 							// Any show overlapping the target range is removed whole: from a later
-							// part it clears backwards over numeral cells, and from part 1 it
-							// clears forward over the show's length.
+							// part it clears backwards from the show's last part to its first,
+							// and from part 1 it clears forward over the show's length.
 							for (int i=bBlock; i<bBlock+movieBlocks; i++)
 							{
 								
@@ -602,7 +602,7 @@ public class Audience:MonoBehaviour
 									if (numeral!=1)
 									{
 
-										for (int j=i; j>i-numeral; j--)
+										for (int j=i-numeral+Ma.Gc.Movies[movieOld].mBlocks; j>i-numeral; j--)
 										{
 											dayBlock[bDay, bPlayer, j].resetMovie();											
 										}

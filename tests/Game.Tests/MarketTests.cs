@@ -11,9 +11,13 @@ public class MarketTests : GameTest
 {
 	const string Floating = "LayoutFloating/";
 
-	/// <summary>A started game; the boot is the menu test's concern, so its errors are dropped here.</summary>
+	/// <summary>
+	/// A started game with the tutorial switched off in the options (it pauses the clock); the boot
+	/// is the menu test's concern, so its errors are dropped here.
+	/// </summary>
 	void Play()
 	{
+		Ma.S_Tutorial.DoConfigTutorial();
 		NewGame();
 		EngineHost.Errors.Clear();
 	}
@@ -25,8 +29,10 @@ public class MarketTests : GameTest
 		return rows;
 	}
 
+	/// <summary>A row shows (and takes taps) from the frame after its list is built.</summary>
 	static void Tap(GameObject row)
 	{
+		EngineHost.Frame();
 		EngineHost.Click(row);
 		EngineHost.Click(row);
 	}

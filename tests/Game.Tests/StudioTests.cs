@@ -49,16 +49,16 @@ public class StudioTests : GameTest
 	public void DismissingAWorkerCostsOneSalaryAndEmptiesTheDesk()
 	{
 		StartGame();
-		int id = Seat(1, 0);
+		int id = Seat(1, 1);
 		int money = Hero.pMoney;
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		Assert.True(Ma.S_WorkerWorking.gameObject.activeSelf);
 		EngineHost.Click(Ma.S_WorkerWorking.transform.Find("Dismiss").gameObject);
 		Answer(true);
 		Assert.Equal(money - Ma.Gc.Workers[id].wSalary, Hero.pMoney);
-		Assert.Equal(-1, Hero.pWorkers[0]);
+		Assert.Equal(-1, Hero.pWorkers[1]);
 		Assert.Equal(-1, Ma.Gc.Workers[id].wOwner);
-		Assert.Equal(-1, Desk(0).workerId);
+		Assert.Equal(-1, Desk(1).workerId);
 		NoErrors();
 	}
 
@@ -66,9 +66,9 @@ public class StudioTests : GameTest
 	public void AConfirmedJobChargesItsCostAndKeepsTheWorkerBusy()
 	{
 		StartGame();
-		int id = Seat(1, 0);
+		int id = Seat(1, 1);
 		int money = Hero.pMoney;
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		Assert.Equal(1, Ma.S_WorkerWorking.WAArray[1].workType);
 		Ma.S_WorkerWorking.WAArray[1].ConfirmWork(1, 0);
 		Answer(true);
@@ -84,17 +84,17 @@ public class StudioTests : GameTest
 	public void AWritersFinishedJobShowsTheScriptAndAcceptingSavesIt()
 	{
 		StartGame();
-		int id = Seat(0, 0);
+		int id = Seat(0, 1);
 		Worker w = Ma.Gc.Workers[id];
 		int genre = 3;
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		EngineHost.Click(Ma.S_WorkerWorking.transform.Find("ScreenWorkerScript/Cat" + genre).gameObject);
 		Answer(true);
 		Assert.Equal(1, w.wWorking);
 		RunMinutes(Ma.Wo.CalcTimeScript(w.skCat[genre]) + 1);
 		Assert.Equal(1, w.wWorkingFinished);
 
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		Assert.True(Ma.S_Script.screenEnabled);
 		Script s = Ma.Gc.Scripts.Last();
 		Assert.Equal(genre, s.sGenre);
@@ -116,7 +116,7 @@ public class StudioTests : GameTest
 	{
 		StartGame();
 		int sid = ReadyScript(2);
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		Ma.S_WorkerWorking.DeleteScript(sid);
 		Answer(true);
 		Assert.DoesNotContain(sid, Hero.pScripts);
@@ -235,13 +235,13 @@ public class StudioTests : GameTest
 	public void HiringWithTooLittleMoneyIsRefused()
 	{
 		StartGame();
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		int id = Card(0).workerId;
 		Hero.pMoney = Ma.Gc.Workers[id].wSalary - 1;
 		TapTwice(Card(0).gameObject);
 		Answer(true);
 		Assert.Equal(Ma.Gc.Workers[id].wSalary - 1, Hero.pMoney);
-		Assert.Equal(-1, Hero.pWorkers[0]);
+		Assert.Equal(-1, Hero.pWorkers[1]);
 		Assert.Equal(-1, Ma.Gc.Workers[id].wOwner);
 		Assert.Contains(id, Ma.Gc.AvailableWorkers);
 		Assert.False(Ma.IsConfirmScreen);
@@ -252,7 +252,7 @@ public class StudioTests : GameTest
 	public void ALevelUpCostsAndLastsWhatTheTablesSayAndABusyWorkerTakesNoOtherJob()
 	{
 		StartGame();
-		int id = Seat(1, 0);
+		int id = Seat(1, 1);
 		Worker w = Ma.Gc.Workers[id];
 		int level = w.wLevel;
 		int money = Hero.pMoney;
@@ -275,11 +275,11 @@ public class StudioTests : GameTest
 	public void AScriptWithoutATitleIsNotSaved()
 	{
 		StartGame();
-		int id = Seat(0, 0);
+		int id = Seat(0, 1);
 		Ma.Gc.Workers[id].wWorkingScriptGenre = 1;
 		Ma.Wo.DoWorking(id, 2);
 		RunMinutes(Ma.Wo.CalcTimeScript(Ma.Gc.Workers[id].skCat[1]) + 1);
-		Desk(0).DoWorker();
+		Desk(1).DoWorker();
 		Script s = Ma.Gc.Scripts.Last();
 		ScriptInput("Canvas/InputField").text = "  ";
 		Ma.S_Script.AcceptScript(true);
@@ -389,7 +389,7 @@ public class StudioTests : GameTest
 	/// <summary>A saved script of the genre, written by a writer seated at desk 0.</summary>
 	int ReadyScript(int genre)
 	{
-		int writer = Seat(0, 0);
+		int writer = Seat(0, 1);
 		int sid = Ma.Scs.createScript(Hero.pInt, writer, genre, -1);
 		Ma.Scs.nameScript("Test Film " + sid, sid);
 		Ma.Scs.saveScript(sid);
