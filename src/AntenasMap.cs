@@ -78,10 +78,12 @@ using UnityEngine;
 					antenaActualX=newAntenaX;
 					antenaActualY=newAntenaY;
 
-					// Only free sites become the selection, so clicking an owned site does
-					// nothing.
+					// Only free sites become the selection; an owned site clears it, so clicking
+					// an owned site does nothing.
 					if (theAntena.owner==-1) {
 						antenaActual=antenaCalc;
+					} else {
+						antenaActual=-1;
 					}
  				}
 			}

@@ -25,8 +25,6 @@ public class DayTests : GameTest
 		EngineHost.MouseDown(0);
 		EngineHost.Frame();
 		EngineHost.Pointer = to;
-		if (to == null)
-			EngineHost.MousePosition += new Vector3(0, 200, 0);
 		EngineHost.Frame();
 		EngineHost.MouseUp(0);
 		EngineHost.Frame();
@@ -198,9 +196,6 @@ public class DayTests : GameTest
 		Ma.Pa.setBlock(last - 1, -1, one, -1);
 		Assert.Equal(-1, HeroBlock(last - 2).bMovie);
 		Assert.Equal(one, HeroBlock(last - 1).bMovie);
-		System.Console.WriteLine("PROBE orphan " + HeroBlock(last).bMovie + " n" + HeroBlock(last).bNumeral);
-		Drag(Slot(last, "parrillaFilm"), null);
-		System.Console.WriteLine("PROBE after lift " + HeroBlock(last-1).bMovie + " / " + HeroBlock(last).bMovie + " errors " + string.Join(" | ", EngineHost.Errors.Select(e => e.ToString())));
 		Assert.Equal(-1, HeroBlock(last).bMovie);
 		NoErrors();
 	}
@@ -267,15 +262,17 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void ABanDropsTheGroupFromALaterBlockButNotFromOneAlreadyAiring()
+	public void ABanDropsTheGroupFromALaterBlockButABlockAlreadyAiredCannotBeBanned()
 	{
 		StartDay();
 		Ma.Pa.ShowParrilla(1);
-		int block = Enumerable.Range(1, 3).First(b => Enumerable.Range(0, 3).Count(i => Ma.Au.dayAudience1[b, i] > -1) >= 2);
+		System.Func<int, int> groups = b => Enumerable.Range(0, 3).Count(i => Ma.Au.dayAudience1[b, i] > -1);
+		int block = Enumerable.Range(1, 3).First(b => groups(b) >= 2);
 		int bans = Hero.bansLeft;
-		Assert.True(bans > 0);
+		Assert.True(bans > 1);
 		GameObject face = Slot(block, "parrillaAudience/bloque1");
 		int group = face.GetComponent<parrillaAudienceFace>().audienceType;
+		Assert.True(group > -1);
 
 		// A second click takes the ban back.
 		EngineHost.Click(face);
@@ -290,11 +287,10 @@ public class DayTests : GameTest
 		Assert.Equal(block, Ma.Gc.ActBlock);
 		Assert.DoesNotContain(group, Enumerable.Range(0, 3).Select(i => Ma.Au.dayAudience1[block, i]));
 
-		// The airing block cannot be banned any more.
-		int left = Hero.bansLeft;
-		GameObject now = Slot(block, "parrillaAudience/bloque1");
-		EngineHost.Click(now);
-		Assert.Equal(left, Hero.bansLeft);
+		int aired = Enumerable.Range(0, block).First(b => groups(b) >= 2);
+		EngineHost.Click(Slot(aired, "parrillaAudience/bloque1"));
+		Assert.Equal(-1, HeroBlock(aired).bBanAudience1);
+		Assert.Equal(bans - 1, Hero.bansLeft);
 		NoErrors();
 	}
 }

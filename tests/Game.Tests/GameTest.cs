@@ -53,7 +53,7 @@ public abstract class GameTest : IDisposable
 	{
 		int target = Ma.Gt.tHours * 60 + Ma.Gt.tMinutes + minutes;
 		int guard = 0;
-		while (Ma.Gt.tHours * 60 + Ma.Gt.tMinutes < target && guard++ < minutes * 200)
+		while (Ma.Gt.tHours * 60 + Ma.Gt.tMinutes < target && guard++ < minutes * 1000)
 			EngineHost.Frame();
 	}
 

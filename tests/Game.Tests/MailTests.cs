@@ -212,7 +212,9 @@ public class MailTests : GameTest
 		Ma.S_AwardsMovies.ShowScreen();
 		Assert.True(Ma.S_AwardsMovies.gameObject.activeSelf);
 		GameObject item = GameObject.FindGameObjectsWithTag("FilmCloned").Single();
-		// Tablet: the first tap selects, the second enters the film.
+		// The list shows its items from the next frame; on a tablet the first tap selects, the
+		// second enters the film.
+		EngineHost.Frame();
 		EngineHost.Click(item);
 		EngineHost.Click(item);
 		Assert.Equal(film.mId, award.player0Movie);

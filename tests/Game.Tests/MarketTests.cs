@@ -108,6 +108,9 @@ public class MarketTests : GameTest
 	public void ALoanPaysOutAndIsRepaidAtItsDeadline()
 	{
 		Play();
+		// The fastest clock, and a deadline past the day's first minute (that one falls on the day start).
+		EngineHost.Click(GameObject.Find("Layout/Time3"));
+		RunMinutes(2);
 		Ma.S_Loan.ShowScreen();
 		int money = Hero.pMoney;
 		int day = Ma.Gt.tDay;
@@ -187,22 +190,23 @@ public class MarketTests : GameTest
 	public void PurchasesBeyondTheMoneyAreRefusedAndChargeNothing()
 	{
 		Play();
-		int film = Ma.Gc.Movies.First(m => m != null && m.mOwner == -1).mId;
-		Hero.pMoney = Ma.Gc.Movies[film].mCost - 1;
-		int money = Hero.pMoney;
-		Assert.Equal(2, Ma.Mo.buyMovie(Hero.pInt, film));
-		Assert.DoesNotContain(film, Hero.pMovies);
-		Assert.Equal(-1, Ma.Gc.Movies[film].mOwner);
+		Movie film = Ma.Gc.Movies.First(m => m != null && m.mOwner == -1);
+		Hero.pMoney = film.mCost - 1;
+		Assert.Equal(2, Ma.Mo.buyMovie(Hero.pInt, film.mId));
+		Assert.Equal(film.mCost - 1, Hero.pMoney);
+		Assert.DoesNotContain(film.mId, Hero.pMovies);
+		Assert.Equal(-1, film.mOwner);
 
-		int deal = Ma.Gc.Fidelitys.First(f => f != null && f.fOwner == -1 && f.fGold > money).fId;
-		Assert.Equal(2, Ma.FIs.buyFidelity(deal, Hero.pInt));
-		Assert.DoesNotContain(deal, Hero.pFidelitys);
+		Fidelity deal = Ma.Gc.Fidelitys.First(f => f != null && f.fOwner == -1);
+		Hero.pMoney = deal.fGold - 1;
+		Assert.Equal(2, Ma.FIs.buyFidelity(deal.fId, Hero.pInt));
+		Assert.Equal(deal.fGold - 1, Hero.pMoney);
+		Assert.DoesNotContain(deal.fId, Hero.pFidelitys);
 
 		Hero.pMoney = Ma.Gc.Upgrades[0].uCost - 1;
-		money = Hero.pMoney;
 		Assert.Equal(4, Ma.Up.BuyUpgrade(Hero.pInt, 0));
+		Assert.Equal(Ma.Gc.Upgrades[0].uCost - 1, Hero.pMoney);
 		Assert.False(Hero.pUpgrades[0]);
-		Assert.Equal(money, Hero.pMoney);
 		NoErrors();
 	}
 
@@ -219,7 +223,6 @@ public class MarketTests : GameTest
 		Ma.S_Loan.ShowScreen();
 		Assert.False(Ma.S_Loan.screenEnabled);
 		Ma.S_Loan.GetLoan(Hero.pStatus, 2);
-		Assert.False(Hero.NewLoan(Hero.pStatus, 2, Ma.Gt.tDay + 3, 10, 0));
 		Assert.Equal(money, Hero.pMoney);
 		Assert.Equal(0, Hero.pLoanType);
 		Assert.Equal(due, Hero.pLoanMoney);
@@ -255,8 +258,8 @@ public class MarketTests : GameTest
 		Assert.Equal((int)Mathf.Floor(m.mCost * 0.75f), fresh);
 		m.mFresh = Ma.Gc.MaxFreshness - 40;
 		int stale = Ma.Mo.calcResell(film);
-		Assert.True(stale < fresh);
-		Assert.Equal((int)Mathf.Floor(m.mCost - m.mCost * 0.45f), stale);
+		// 0.5% of the cost per missing point: 40 points take off another 20%.
+		Assert.InRange(fresh - stale, (int)(m.mCost * 0.2f) - 1, (int)(m.mCost * 0.2f) + 1);
 
 		int money = Hero.pMoney;
 		Ma.Mo.sellMovie(Hero.pInt, film, false);

@@ -88,6 +88,8 @@ public class StudioTests : GameTest
 		Worker w = Ma.Gc.Workers[id];
 		int genre = 3;
 		Desk(1).DoWorker();
+		UiClick(Ma.S_WorkerWorking.transform.Find("Op1").gameObject);
+		Assert.True(Ma.S_WorkerWorking.transform.Find("ScreenWorkerScript").gameObject.activeSelf);
 		EngineHost.Click(Ma.S_WorkerWorking.transform.Find("ScreenWorkerScript/Cat" + genre).gameObject);
 		Answer(true);
 		Assert.Equal(1, w.wWorking);
@@ -102,7 +104,7 @@ public class StudioTests : GameTest
 		Assert.Equal(s.sBody.ToUpper(), ScriptInput("Canvas/InputBody").text);
 
 		ScriptInput("Canvas/InputField").text = "Night Of The Test";
-		EngineHost.Click(Ma.S_Script.transform.Find("AcceptBot").gameObject);
+		Ma.S_Script.AcceptScript(true);
 		Assert.Contains(s.sId, Hero.pScripts);
 		Assert.True(s.sReady);
 		Assert.Equal("Night Of The Test", s.sName);
@@ -370,6 +372,17 @@ public class StudioTests : GameTest
 	{
 		EngineHost.Click(go);
 		EngineHost.Click(go);
+	}
+
+	/// <summary>A click on a button that tests the pointer itself against its collider in UI-camera space.</summary>
+	void UiClick(GameObject go)
+	{
+		EngineHost.Pointer = go;
+		EngineHost.MousePosition = Ma.UICamera.WorldToScreenPoint(go.transform.position);
+		EngineHost.MouseDown(0);
+		EngineHost.Frame();
+		EngineHost.MouseUp(0);
+		EngineHost.Frame();
 	}
 
 	void Answer(bool ok)

@@ -81,12 +81,19 @@ public class SystemTests : GameTest
 		return Ma.Gc.InstalledMods.Select(m => m.mName).ToArray();
 	}
 
+	/// <summary>A new game with the tutorial off (its screens pause the clock and block the hero).</summary>
+	void Play()
+	{
+		Ma.menu.DoAction("tutorial");
+		NewGame();
+	}
+
 	// ---------------------------------------------------------------- jobs
 
 	[Fact]
 	public void SaveAndQuitThenContinueRestoresTheGame()
 	{
-		NewGame();
+		Play();
 		int film = Ma.S_Movies.arrMovies.First(m => Ma.Gc.Movies[m].mCost <= Hero.pMoney);
 		Assert.Equal(0, Ma.Mo.buyMovie(Hero.pInt, film));
 		int day = Ma.Gt.tDay, money = Hero.pMoney;
@@ -113,7 +120,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void ANewDayAutosavesAndKeepsTheFiveNewest()
 	{
-		NewGame();
+		Play();
 		// Six older autosaves, oldest first.
 		for (int i = 0; i < 6; i++) {
 			string f = Path.Combine(SaveDir, "saveGame-autoDay" + (90 + i) + ".etv");
@@ -172,6 +179,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void AnAddonIsListedSwitchedOnMovedFirstAndApplied()
 	{
+		NewGame();
 		string res = Path.Combine(DataDir, Ma.Gc.FolderResources);
 		foreach (string f in new[] { "Movies.xml", "Actors.xml", "Ads.xml", "News.xml" })
 			Assert.True(File.Exists(Path.Combine(res, f)), f);
@@ -217,6 +225,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void TheBundledDataIsLoadedWithItsValues()
 	{
+		NewGame();
 		Movie m = Ma.Gc.Movies[552];
 		Assert.Equal("The Treasure Cave", m.mName);
 		Assert.Equal("1985", m.mYear);
@@ -247,7 +256,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void TheElevatorCarriesTheHeroToThePickedFloor()
 	{
-		NewGame();
+		Play();
 		int from = Hero.pFloor;
 		EngineHost.Click(GameObject.Find("Elevator_" + from));
 		GameObject map = GameObject.Find("LayoutFloating/ElevatorMap");
@@ -265,7 +274,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void ACorruptedSaveFallsBackToTheNewestAutosave()
 	{
-		NewGame();
+		Play();
 		Ma.NextDay();
 		EngineHost.RunSeconds(3f);
 		Assert.Equal(2, Ma.Gt.tDay);
@@ -310,6 +319,7 @@ public class SystemTests : GameTest
 	[Fact]
 	public void AnAddonFilmWithAnEmptyIdIsAppendedAndOneOutOfRangeIsIgnored()
 	{
+		NewGame();
 		int count = Ma.Gc.Movies.Count;
 		string mod = Path.Combine(DataDir, Ma.Gc.FolderAddons, "m");
 		Directory.CreateDirectory(mod);
