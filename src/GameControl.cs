@@ -554,12 +554,9 @@ public class GameControl : MonoBehaviour{
                     {
                         saveData = (SaveData)bf.Deserialize(cryptoStream);
                         Ma.IsSavingLoadingGame = false;
-                        file.Close();
                     }
                     catch (Exception ex3)
                     {
-                        file.Close();
-
                         for (i = 0; i < autosaves.Length; i++)
                         {
                             file = File.Open(Application.persistentDataPath + "/" + Ma.Gc.FolderSaveGame + "/" + autosaves[i].Name, FileMode.Open);

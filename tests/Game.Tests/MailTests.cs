@@ -167,8 +167,8 @@ public class MailTests : GameTest
 		Assert.NotNull(ev);
 		Assert.True(Ma.Ev.npcEvents.gameObject.activeSelf);
 
-		Ma.S_Events.ShowScreen();
-		Assert.True(Ma.S_Events.gameObject.activeSelf);
+		EngineHost.Click(GameObject.Find("Items/NPCs/NPC_events"));
+		RunUntil(() => Ma.S_Events.gameObject.activeSelf);
 		Reporter reporter = Ma.Gc.Reporters[ev.Reporter2];
 		int money = Hero.pMoney;
 		EngineHost.Click(GameObject.Find("LayoutFloating/ScreenEvents/Reporter2"));
@@ -179,7 +179,9 @@ public class MailTests : GameTest
 
 		// The reporter's mail comes two hours later and offers the three options.
 		Email mail = Hero.pEmailsUnsent.Single(m => m.eActionEvent);
+		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " mail " + mail.eDay + " " + mail.eHour + ":" + mail.eMinute + " paused " + Ma.Gt.tPaused + " speed " + Ma.Gt.tSpeed + " unsent " + Hero.pEmailsUnsent.Count);
 		TickInto(mail.eHour, mail.eMinute);
+		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " unsent " + Hero.pEmailsUnsent.Count + " emails " + Hero.pEmails.Count);
 		Assert.Contains(mail, Hero.pEmails);
 		OpenPhone();
 		EngineHost.Click(MailItem(mail));
@@ -209,8 +211,8 @@ public class MailTests : GameTest
 		Assert.True(Ma.Aw.npcAwards.gameObject.activeSelf);
 		Movie film = ProduceFilm(award.aGenre, 10f);
 
-		Ma.S_AwardsMovies.ShowScreen();
-		Assert.True(Ma.S_AwardsMovies.gameObject.activeSelf);
+		EngineHost.Click(GameObject.Find("Items/NPCs/NPC_awards"));
+		RunUntil(() => Ma.S_AwardsMovies.gameObject.activeSelf);
 		GameObject item = GameObject.FindGameObjectsWithTag("FilmCloned").Single();
 		// The list shows its items from the next frame; on a tablet the first tap selects, the
 		// second enters the film.
@@ -346,10 +348,13 @@ public class MailTests : GameTest
 		Award award = Ma.Gc.Awards[2];
 		Movie first = ProduceFilm(award.aGenre, 6f);
 		Movie second = ProduceFilm(award.aGenre, 7f);
+		Ma.S_AwardsMovies.ShowScreen();
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("FilmCloned").Length);
+		Ma.S_AwardsMovies.HideScreen();
 		Ma.Aw.SendMovie(Hero.pInt, first.mId);
 		Assert.Equal(first.mId, award.player0Movie);
 
-		// The screen refuses a second entry, and a film entered once is never listed again.
+		// Once a film is entered, the screen no longer opens for a second one.
 		Ma.S_AwardsMovies.ShowScreen();
 		Assert.False(Ma.S_AwardsMovies.gameObject.activeSelf);
 		Assert.Equal(first.mId, award.player0Movie);

@@ -11,15 +11,11 @@ public class MarketTests : GameTest
 {
 	const string Floating = "LayoutFloating/";
 
-	/// <summary>
-	/// A started game with the tutorial switched off in the options (it pauses the clock); the boot
-	/// is the menu test's concern, so its errors are dropped here.
-	/// </summary>
+	/// <summary>A started game with the tutorial switched off in the options (it pauses the clock).</summary>
 	void Play()
 	{
 		Ma.S_Tutorial.DoConfigTutorial();
 		NewGame();
-		EngineHost.Errors.Clear();
 	}
 
 	static List<GameObject> Rows(string list)
@@ -42,7 +38,7 @@ public class MarketTests : GameTest
 	// ---------------------------------------------------------------- jobs
 
 	[Fact]
-	public void FilmDealerSellsAFilmAndBuysItBack()
+	public void AFilmIsBoughtAtTheDealerAndOneSoldBack()
 	{
 		Play();
 		Ma.S_Movies.ShowScreen(false);

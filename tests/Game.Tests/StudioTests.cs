@@ -67,15 +67,15 @@ public class StudioTests : GameTest
 	{
 		StartGame();
 		int id = Seat(1, 1);
+		Worker w = Ma.Gc.Workers[id];
 		int money = Hero.pMoney;
 		Desk(1).DoWorker();
-		Assert.Equal(1, Ma.S_WorkerWorking.WAArray[1].workType);
-		Ma.S_WorkerWorking.WAArray[1].ConfirmWork(1, 0);
+		UiClick(Ma.S_WorkerWorking.transform.Find("Op1").gameObject);
+		Assert.True(Ma.IsConfirmScreen);
 		Answer(true);
-		Worker w = Ma.Gc.Workers[id];
 		Assert.Equal(1, w.wWorking);
 		Assert.Equal(1, w.wWorkingType);
-		Assert.True(Hero.pMoney < money);
+		Assert.Equal(money - Ma.Gc.CostWorkingLevelUp[w.wLevel - 1], Hero.pMoney);
 		Assert.False(Ma.S_WorkerWorking.gameObject.activeSelf);
 		NoErrors();
 	}
@@ -299,6 +299,7 @@ public class StudioTests : GameTest
 		Script s = Ma.Gc.Scripts[sid];
 		// Without cast actors the script is not offered.
 		Ma.S_Production.ShowScreen();
+		Assert.True(Ma.S_Production.transform.Find("NotAvailable").gameObject.activeSelf);
 		Assert.Null(Ma.S_Production.theScript);
 		Ma.S_Production.HideScreen();
 		Assert.Equal(3, Ma.Ac.HireActors(Hero.pInt, sid));
@@ -329,17 +330,17 @@ public class StudioTests : GameTest
 	}
 
 	[Fact]
-	public void AFilmsRatingStaysWithinZeroAndTen()
+	public void AFilmsRatingIsClampedToZeroAndTen()
 	{
 		StartGame();
-		int best = Produce(CastScript(ReadyScript(1)), 2);
-		Script s = Ma.Gc.Scripts[best];
-		s.sQuality = 10f;
-		for (int i = 0; i < 10; i++) s.sProductionValues[i] = 10;
-		Ma.Scs.finishScript(best);
-		Ma.Scs.finishProduction(best);
-		Assert.InRange(s.sFinalRating, 0f, 10f);
-		Assert.InRange(s.sResourcesRating, 0f, 10f);
+		int top = CastScript(ReadyScript(1));
+		Assert.Equal(10f, Rate(top, true));
+		Assert.Equal(10f, Ma.Gc.Scripts[top].sResourcesRating);
+		Assert.Equal(10f, Ma.Gc.Movies[Hero.pMovies.Last()].mRating);
+		int flop = CastScript(ReadyScript(1));
+		Assert.NotEqual(top, flop);
+		Assert.Equal(0f, Rate(flop, false));
+		Assert.Equal(0f, Ma.Gc.Movies[Hero.pMovies.Last()].mRating);
 		NoErrors();
 	}
 
@@ -394,16 +395,19 @@ public class StudioTests : GameTest
 	/// <summary>Seats the first available worker of a type at a hero's desk (setup, no charge).</summary>
 	int Seat(int type, int desk)
 	{
-		int id = Ma.Gc.AvailableWorkers.First(w => w > -1 && Ma.Gc.Workers[w].wType == type);
+		int pos = System.Array.FindIndex(Ma.Gc.AvailableWorkers, w => w > -1 && Ma.Gc.Workers[w].wType == type);
+		int id = Ma.Gc.AvailableWorkers[pos];
 		Ma.Wo.HireWorker(Hero.pInt, id, desk, true);
+		Ma.Wo.ReplaceWorker(pos);
 		return id;
 	}
 
-	/// <summary>A saved script of the genre, written by a writer seated at desk 0.</summary>
+	/// <summary>A saved script of the genre, written by the writer at desk 1 (seated if the desk is empty).</summary>
 	int ReadyScript(int genre)
 	{
-		int writer = Seat(0, 1);
+		int writer = Hero.pWorkers[1] > -1 ? Hero.pWorkers[1] : Seat(0, 1);
 		int sid = Ma.Scs.createScript(Hero.pInt, writer, genre, -1);
+		Ma.Gc.Workers[writer].wWorkingScriptId = -1;
 		Ma.Scs.nameScript("Test Film " + sid, sid);
 		Ma.Scs.saveScript(sid);
 		return sid;
@@ -432,6 +436,28 @@ public class StudioTests : GameTest
 		Answer(true);
 		Assert.True(Ma.Gc.Scripts[sid].sInProduction);
 		return sid;
+	}
+
+	/// <summary>
+	/// Finishes the script's production with every input at its best (all luck 10, quality 10,
+	/// all points, the best actors, the +0.2 special event) or at its worst, and returns the rating.
+	/// </summary>
+	float Rate(int sid, bool best)
+	{
+		Script s = Ma.Gc.Scripts[sid];
+		for (int i = 0; i < Hero.pRandom10.Length; i++) Hero.pRandom10[i] = best ? 10 : 0;
+		var byGenre = Ma.Gc.Actors.OrderBy(a => a.skCat[s.sGenre]).ToArray();
+		s.sActor1 = best ? byGenre[byGenre.Length - 1].aId : byGenre[0].aId;
+		s.sActor2 = best ? byGenre[byGenre.Length - 2].aId : byGenre[1].aId;
+		s.sQuality = best ? 10f : 0f;
+		s.sProductionType = 1;
+		for (int i = 0; i < 10; i++) s.sProductionValues[i] = best ? 10 : 0;
+		s.sEvent1 = s.sEvent2 = -1;
+		s.sEvent3 = Ma.Gc.ProductionEvents.FindIndex(e => e.peType == 3 && e.peBonusEspYes == 0.2f && e.peBonusEspNo == -0.2f);
+		s.sEvent3Answer = best;
+		Ma.Scs.finishScript(sid);
+		Ma.Scs.finishProduction(sid);
+		return s.sFinalRating;
 	}
 
 	/// <summary>Answers the production e-mail that paused the script (yes, or no when yes is unaffordable).</summary>

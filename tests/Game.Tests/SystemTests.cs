@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml;
 using UnityEngine;
 using Xunit;
@@ -98,6 +97,8 @@ public class SystemTests : GameTest
 		Assert.Equal(0, Ma.Mo.buyMovie(Hero.pInt, film));
 		int day = Ma.Gt.tDay, money = Hero.pMoney;
 		List<int> films = new List<int>(Hero.pMovies);
+		Ma.Au.setBlock(1, Hero.pInt, 10, -1, film, -1);
+		Assert.Equal(film, Ma.Au.dayBlock[1, Hero.pInt, 10].bMovie);
 		string grid = Grid();
 
 		Ma.menu.DoAction("savequit");
@@ -112,8 +113,8 @@ public class SystemTests : GameTest
 		Assert.Equal(day, Ma.Gt.tDay);
 		Assert.Equal(money, Hero.pMoney);
 		Assert.Equal(films, Hero.pMovies);
-		Assert.Contains(film, Hero.pMovies);
 		Assert.Equal(grid, Grid());
+		Assert.Equal(film, Ma.Au.dayBlock[1, Hero.pInt, 10].bMovie);
 		NoErrors();
 	}
 
@@ -127,6 +128,7 @@ public class SystemTests : GameTest
 			File.WriteAllBytes(f, new byte[] { 0 });
 			File.SetLastWriteTime(f, DateTime.Now.AddDays(-10 + i));
 		}
+		// What the clock calls at THoursMax: the day mask, the day's end, then Gametime.NextDay.
 		Ma.NextDay();
 		EngineHost.RunSeconds(3f);
 		Assert.Equal(2, Ma.Gt.tDay);
@@ -179,6 +181,23 @@ public class SystemTests : GameTest
 	[Fact]
 	public void AnAddonIsListedSwitchedOnMovedFirstAndApplied()
 	{
+		// Two add-on folders, listed by the mods menu; the second is switched on and moved first.
+		string addons = Path.Combine(DataDir, Ma.Gc.FolderAddons);
+		string bMod = Path.Combine(addons, "bMod");
+		Directory.CreateDirectory(Path.Combine(addons, "aMod"));
+		Directory.CreateDirectory(bMod);
+		Ma.menu.DoAction("mods");
+		EngineHost.Click(GameObject.Find("Menu/MenuMods/ModCategory1"));
+		Assert.Equal(new[] { "aMod", "bMod" }, ModNames());
+		Assert.False(Ma.Gc.InstalledMods[1].mEnabled);
+		EngineHost.Click(ModRow(1, "itemEnabled"));
+		Assert.True(Ma.Gc.InstalledMods[1].mEnabled);
+		EngineHost.Click(ModRow(1, "itemPioUp"));
+		Assert.Equal(new[] { "bMod", "aMod" }, ModNames());
+		Assert.Equal(new[] { 0, 1 }, Ma.Gc.InstalledMods.Select(m => m.mPriority));
+
+		// The game's start writes the templates; bMod gets the Movies one with film 3 renamed and
+		// a copy of it appended with an empty Id.
 		NewGame();
 		string res = Path.Combine(DataDir, Ma.Gc.FolderResources);
 		foreach (string f in new[] { "Movies.xml", "Actors.xml", "Ads.xml", "News.xml" })
@@ -187,30 +206,15 @@ public class SystemTests : GameTest
 		doc.Load(Path.Combine(res, "Movies.xml"));
 		XmlNodeList movies = doc.GetElementsByTagName("Movie");
 		Assert.Equal(Ma.Gc.Movies.Count(m => m != null), movies.Count);
-
-		// The Movies template edited: film 3 renamed, a copy of it appended with an empty Id.
 		XmlElement third = (XmlElement)movies[3];
 		SetValue(third, "Name", "Renamed By Mod");
 		XmlElement extra = (XmlElement)third.CloneNode(true);
 		SetValue(extra, "Id", string.Empty);
 		SetValue(extra, "Name", "Mod Film");
 		third.ParentNode.AppendChild(extra);
-		string addons = Path.Combine(DataDir, Ma.Gc.FolderAddons);
-		Directory.CreateDirectory(Path.Combine(addons, "aMod"));
-		Directory.CreateDirectory(Path.Combine(addons, "bMod"));
-		doc.Save(Path.Combine(addons, "bMod", "Movies.xml"));
+		doc.Save(Path.Combine(bMod, "Movies.xml"));
 
-		Ma.menu.DoAction("mods");
-		EngineHost.Click(GameObject.Find("Menu/MenuMods/ModCategory1"));
-		Assert.Equal(new[] { "aMod", "bMod" }, ModNames());
-		Assert.False(Ma.Gc.InstalledMods[1].mEnabled);
-
-		EngineHost.Click(ModRow(1, "itemEnabled"));
-		Assert.True(Ma.Gc.InstalledMods[1].mEnabled);
-		EngineHost.Click(ModRow(1, "itemPioUp"));
-		Assert.Equal(new[] { "bMod", "aMod" }, ModNames());
-		Assert.Equal(new[] { 0, 1 }, Ma.Gc.InstalledMods.Select(m => m.mPriority));
-
+		// The merge a desktop start runs for the first enabled mod (the tablet build skips it).
 		int count = Ma.Gc.Movies.Count;
 		Ma.Mo.getMoviesAddon(Ma.Gc.InstalledMods[0].mFile);
 		Assert.Equal("Renamed By Mod", Ma.Gc.Movies[3].mName);
@@ -258,6 +262,7 @@ public class SystemTests : GameTest
 	{
 		Play();
 		int from = Hero.pFloor;
+		Assert.NotEqual(5, from);
 		EngineHost.Click(GameObject.Find("Elevator_" + from));
 		GameObject map = GameObject.Find("LayoutFloating/ElevatorMap");
 		Assert.True(RunUntil(() => Ma.El.HeroInElevator && map.activeInHierarchy, 20f));
@@ -308,7 +313,7 @@ public class SystemTests : GameTest
 		Assert.Equal(new[] { "c", "b", "a" }, ModNames());
 		Assert.Equal(new[] { 0, 1, 2 }, Ma.Gc.InstalledMods.Select(m => m.mPriority));
 
-		// A refresh keeps the order and adds a new folder last.
+		// A refresh keeps the order and adds a new folder last, though it sorts first on disk.
 		Directory.CreateDirectory(Path.Combine(addons, "0new"));
 		Ma.menu.RefreshMods();
 		Assert.Equal(new[] { "c", "b", "a", "0new" }, ModNames());
@@ -324,12 +329,14 @@ public class SystemTests : GameTest
 		string mod = Path.Combine(DataDir, Ma.Gc.FolderAddons, "m");
 		Directory.CreateDirectory(mod);
 		File.WriteAllText(Path.Combine(mod, "Movies.xml"),
-			"<Movies><Movie><Id value=\"\"/><Name value=\"New One\"/><Genre value=\"2\"/></Movie>" +
+			"<Movies><Movie><Id value=\"\"/><Name value=\"New One\"/><Year value=\"1990\"/><Genre value=\"2\"/></Movie>" +
 			"<Movie><Id value=\"" + count + "0\"/><Name value=\"Ghost\"/></Movie></Movies>");
+		// The out-of-range Id ends the file (Movies.getMoviesAddon returns there).
 		Ma.Mo.getMoviesAddon(mod);
 		Assert.Equal(count + 1, Ma.Gc.Movies.Count);
 		Assert.Equal("New One", Ma.Gc.Movies[count].mName);
 		Assert.Equal(2, Ma.Gc.Movies[count].mGenre);
 		Assert.DoesNotContain(Ma.Gc.Movies, x => x != null && x.mName == "Ghost");
+		NoErrors();
 	}
 }
