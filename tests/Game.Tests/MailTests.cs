@@ -181,7 +181,7 @@ public class MailTests : GameTest
 		Email mail = Hero.pEmailsUnsent.Single(m => m.eActionEvent);
 		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " mail " + mail.eDay + " " + mail.eHour + ":" + mail.eMinute + " paused " + Ma.Gt.tPaused + " speed " + Ma.Gt.tSpeed + " unsent " + Hero.pEmailsUnsent.Count);
 		TickInto(mail.eHour, mail.eMinute);
-		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " unsent " + Hero.pEmailsUnsent.Count + " emails " + Hero.pEmails.Count);
+		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " unsent " + Hero.pEmailsUnsent.Count + " emails " + Hero.pEmails.Count + " errs " + string.Join(" || ", EngineHost.Errors.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length)))));
 		Assert.Contains(mail, Hero.pEmails);
 		OpenPhone();
 		EngineHost.Click(MailItem(mail));
