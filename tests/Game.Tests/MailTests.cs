@@ -5,8 +5,8 @@ using Xunit;
 
 /// <summary>
 /// E-mails, live events, awards, quests and the newspaper. Days are reached through the game's own
-/// day change (MainClass.NextDay); hours far ahead are reached by setting the clock just before the
-/// minute that matters and letting the clock tick into it.
+/// day change (MainClass.NextDay); hours far ahead are reached by setting the clock to the end of
+/// the hour before and letting it tick into the minute that matters.
 /// </summary>
 public class MailTests : GameTest
 {
@@ -27,13 +27,16 @@ public class MailTests : GameTest
 		Ma.SetSpeed(4);
 	}
 
-	/// <summary>Sets the clock to the minute before hh:mm and lets it tick into it.</summary>
+	/// <summary>
+	/// Skips the clock to the last minute of the hour before, then lets it tick through the hour
+	/// change (which opens that hour's block) up to hh:mm.
+	/// </summary>
 	void TickInto(int hours, int minutes)
 	{
-		int at = hours * 60 + minutes - 1;
-		Ma.Gt.tHours = at / 60;
-		Ma.Gt.tMinutes = at % 60;
-		RunMinutes(1);
+		Ma.Gt.tHours = hours - 1;
+		Ma.Gt.tMinutes = 59;
+		RunMinutes(1 + minutes);
+		Console.Error.WriteLine("PROBE " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " paused " + Ma.Gt.tPaused + " speed " + Ma.Gt.tSpeed + " modal " + Ma.IsModalScreen + " " + Ma.NameModalScreen + " ts " + Time.timeScale + " errs " + EngineHost.Errors.Count + " scr " + string.Join(",", EngineHost.SceneRoots().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Where(t => t.name.StartsWith("Screen") && t.gameObject.activeSelf).Select(t => t.name)));
 		Assert.Equal(hours * 60 + minutes, Ma.Gt.tHours * 60 + Ma.Gt.tMinutes);
 	}
 
@@ -179,9 +182,7 @@ public class MailTests : GameTest
 
 		// The reporter's mail comes two hours later and offers the three options.
 		Email mail = Hero.pEmailsUnsent.Single(m => m.eActionEvent);
-		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " mail " + mail.eDay + " " + mail.eHour + ":" + mail.eMinute + " paused " + Ma.Gt.tPaused + " speed " + Ma.Gt.tSpeed + " unsent " + Hero.pEmailsUnsent.Count);
 		TickInto(mail.eHour, mail.eMinute);
-		Console.Error.WriteLine("PROBE now " + Ma.Gt.tDay + " " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " unsent " + Hero.pEmailsUnsent.Count + " emails " + Hero.pEmails.Count + " errs " + string.Join(" || ", EngineHost.Errors.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length)))));
 		Assert.Contains(mail, Hero.pEmails);
 		OpenPhone();
 		EngineHost.Click(MailItem(mail));

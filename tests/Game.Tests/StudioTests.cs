@@ -309,11 +309,13 @@ public class StudioTests : GameTest
 		// No type chosen: nothing to confirm.
 		Ma.S_Production.ConfirmProduction();
 		Assert.False(Ma.IsConfirmScreen);
-		// Points stop at the budget: 60 base points buy ten levels (55) in one category and no
-		// eleventh.
+		// Points stop at level 10 and at the budget: of the 60 base points, ten levels of one
+		// category take 55, and the 5 left buy two levels (1+2) of another but not a third.
 		Ma.S_Production.SetType(2);
 		for (int i = 0; i < 12; i++)
 			Ma.S_Production.PointsOperation(true, 0);
+		for (int i = 0; i < 3; i++)
+			Ma.S_Production.PointsOperation(true, 1);
 		Ma.S_Production.ConfirmGotoAdvanced();
 		// Too little money: refused, nothing produced.
 		Hero.pMoney = Ma.Gc.CostProductionMovies[1, Ma.Scs.rangeFromRating(s.sQuality)] - 1;
@@ -326,6 +328,7 @@ public class StudioTests : GameTest
 		Answer(true);
 		Assert.True(s.sInProduction);
 		Assert.Equal(10, s.sProductionValues[0]);
+		Assert.Equal(2, s.sProductionValues[1]);
 		NoErrors();
 	}
 
@@ -346,15 +349,11 @@ public class StudioTests : GameTest
 
 	// ---- helpers ----
 
-	int boot;
-	new void NoErrors() { Assert.True(EngineHost.Errors.Count == boot, EngineHost.Errors.Count == boot ? "" : EngineHost.Errors[boot].ToString()); } // TEMP
-
 	void StartGame()
 	{
 		Ma.ConfigTutorial = false;
 		NewGame();
 		Ma.SetSpeed(3);
-		boot = EngineHost.Errors.Count; // TEMP
 	}
 
 	WorkerScript Desk(int index) { return Ma.WorkerScriptArray[Hero.pInt, index]; }
@@ -450,7 +449,6 @@ public class StudioTests : GameTest
 		s.sActor1 = best ? byGenre[byGenre.Length - 1].aId : byGenre[0].aId;
 		s.sActor2 = best ? byGenre[byGenre.Length - 2].aId : byGenre[1].aId;
 		s.sQuality = best ? 10f : 0f;
-		s.sProductionType = 1;
 		for (int i = 0; i < 10; i++) s.sProductionValues[i] = best ? 10 : 0;
 		s.sEvent1 = s.sEvent2 = -1;
 		s.sEvent3 = Ma.Gc.ProductionEvents.FindIndex(e => e.peType == 3 && e.peBonusEspYes == 0.2f && e.peBonusEspNo == -0.2f);
