@@ -18,7 +18,7 @@ public static class Scenes
 	const string CardKids = "Bg:S Name:T Type:T Salary:T Stars:S";
 	const string DragKids = "parrillaSpr:S parrillaTxt:T parrillaTxtS:T";
 	const string BocadilloKids = "bI:S bC:S bD:S bTexto:T";
-	const string ScriptButtonKids = "Bg:S Text:T Genre:T Corner:S IconGenre:S Delete:S DeleteText:T";
+	const string ScriptButtonKids = "Bg:S Text:T Genre:T Corner:S IconGenre:S Delete:SCM DeleteText:T";
 	const string ButtonKids = "Bg:S Text:T";
 
 	// The roots the UI camera draws (MainClass.UICamera); the main camera draws the building.
@@ -449,7 +449,7 @@ public static class Scenes
 	static void ScriptButtons(GameObject screen)
 	{
 		for (int i = 1; i <= 5; i++)
-			Part<ScriptActorButton>(screen, "ScriptButtons/ButtonScript" + i + ":CM", ScriptButtonKids);
+			Add<ScriptDelete>(Child(Part<ScriptActorButton>(screen, "ScriptButtons/ButtonScript" + i + ":CM", ScriptButtonKids).gameObject, "Delete"));
 	}
 
 	static void SortButtons(GameObject parent, string group, int from, int to, int firstCategory)
@@ -548,6 +548,9 @@ public static class Scenes
 		Add<ScriptButton>(Kid(ss, "AcceptBot:C")).saveScript = true;
 		Kid(ss, "AcceptBot/Text:T");
 		Add<ScreenScript>(ss);
+		// After ScreenScript, whose Awake tells the buttons from the texts by their renderers.
+		Overlay(Add<ItemMouseOver>(Child(ss, "DismissBot")));
+		Overlay(Add<ItemMouseOver>(Child(ss, "AcceptBot")));
 
 		GameObject sac = Obj("ScreenActors", lf, "S");
 		Kids(sac, "WindowArrowsLeft:S Available:S Amount:T Main:T Secondary:T SequelExplain:T ActorsExit:SCM AcceptBot/Text:T ActorsHire");
@@ -763,13 +766,13 @@ public static class Scenes
 				Add<ProductionCategoryAssign>(Kid(cat, "More:SC")).isMore = true;
 			}
 		}
-		Part<ProductionStartButton>(sp, "ContinueBot:C", ButtonKids);
+		Part<ProductionAdvancedButton>(sp, "ContinueBot:C", ButtonKids);
 		ScriptButtons(sp);
 		Part<ActorPicture>(sp, "MainActor", ActorPictureKids);
 		Part<ActorPicture>(sp, "SecondaryActor", ActorPictureKids);
 		GameObject adv = Obj("AdvancedOptions", sp);
 		Kids(adv, "txtExplainSub:T EstimatedText:T CostText:T txtBeginMovie:T AcceptBot/Bg:S AcceptBot/Text:T AcceptBot/Mask:S");
-		Add<ProductionAdvancedButton>(Child(adv, "AcceptBot"));
+		Add<ProductionStartButton>(Child(adv, "AcceptBot"));
 		for (int i = 0; i < 6; i++)
 			Part<ProductionSpecialCheckbox>(adv, "special" + i + ":SCM", "labelTxt:T descriptionTxt:T audience:S").numOption = i;
 		GameObject lib = Obj("Library", sp);

@@ -17,7 +17,10 @@ public class MailTests : GameTest
 		Ma.SetSpeed(4);
 	}
 
-	/// <summary>The clock's day change: Gametime pauses and calls MainClass.NextDay; runs until the new day is playing.</summary>
+	/// <summary>
+	/// The clock's day change (Gametime pauses and calls MainClass.NextDay), run until the new day
+	/// plays and past minute 7, by which the rivals have planned their day.
+	/// </summary>
 	void NextDay()
 	{
 		int day = Ma.Gt.tDay;
@@ -25,6 +28,7 @@ public class MailTests : GameTest
 		Ma.NextDay();
 		RunUntil(() => Ma.Gt.tDay == day + 1 && !Ma.IsDayScreen);
 		Ma.SetSpeed(4);
+		RunMinutes(8);
 	}
 
 	/// <summary>
@@ -36,7 +40,6 @@ public class MailTests : GameTest
 		Ma.Gt.tHours = hours - 1;
 		Ma.Gt.tMinutes = 59;
 		RunMinutes(1 + minutes);
-		Console.Error.WriteLine("PROBE " + Ma.Gt.tHours + ":" + Ma.Gt.tMinutes + " paused " + Ma.Gt.tPaused + " speed " + Ma.Gt.tSpeed + " modal " + Ma.IsModalScreen + " " + Ma.NameModalScreen + " ts " + Time.timeScale + " errs " + EngineHost.Errors.Count + " scr " + string.Join(",", EngineHost.SceneRoots().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Where(t => t.name.StartsWith("Screen") && t.gameObject.activeSelf).Select(t => t.name)));
 		Assert.Equal(hours * 60 + minutes, Ma.Gt.tHours * 60 + Ma.Gt.tMinutes);
 	}
 
@@ -121,7 +124,8 @@ public class MailTests : GameTest
 	public void ProductionMailIsAnsweredYesOrNo()
 	{
 		Start();
-		// A film in production whose first event comes at the next tick and costs money on "yes".
+		// A script in production whose first event (one that costs money on "yes") falls due on the
+		// next tick.
 		ProductionEvent ev = Ma.Gc.ProductionEvents.First(e => e.peMoneyYes < 0);
 		Script s = new Script();
 		s.sId = Ma.Gc.Scripts.Count;
@@ -224,7 +228,7 @@ public class MailTests : GameTest
 		Assert.Equal(2, film.mAwardDay);
 		Assert.False(Ma.S_AwardsMovies.gameObject.activeSelf);
 
-		// The awards block closes at minute 55 (Gametime) with FinishAwards.
+		// Minute 55 of the awards block (the block the hour change opened) runs FinishAwards.
 		int money = Hero.pMoney, fame = Hero.pFame;
 		Ma.Gc.ActBlock = Ma.Gc.BlockAwards;
 		Ma.Aw.FinishAwards();
@@ -246,7 +250,8 @@ public class MailTests : GameTest
 		Start();
 		Quest quest = Ma.Gc.Quests[Hero.pQuests[0]];
 		Movie film = AiringFilm(0);
-		// Today's quest: launched a minute from now, for a film like the one airing in block 0.
+		// Today's quest: mailed a minute from now, due at block 0, for a film like the one airing
+		// there.
 		quest.qHourlaunch = Ma.Gt.tHours;
 		quest.qMinutelaunch = Ma.Gt.tMinutes + 1;
 		quest.qTime = Ma.Gc.THoursMin + 1;
@@ -327,6 +332,7 @@ public class MailTests : GameTest
 		Start();
 		Quest quest = Ma.Gc.Quests[Hero.pQuests[0]];
 		Movie film = AiringFilm(0);
+		// Today's quest, due at block 0, asks for a better film than the one airing there.
 		Ma.Qu.BeginQuest(Hero.pQuests[0]);
 		quest.qTime = Ma.Gc.THoursMin + 1;
 		quest.qGenre = -1;
@@ -334,7 +340,6 @@ public class MailTests : GameTest
 		quest.qMinYear = 0;
 		quest.qMaxYear = 2100;
 
-		int fame = Hero.pFame;
 		RunMinutes((Ma.Gc.THoursMin + 1) * 60 + 55 - (Ma.Gt.tHours * 60 + Ma.Gt.tMinutes));
 		Assert.Equal(0, Ma.Gr.moneyMovement[Hero.pInt, 1, 8]);
 		Assert.Equal(-1, Hero.pQuestActive);
