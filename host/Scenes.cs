@@ -528,6 +528,9 @@ public static class Scenes
 		Kids(se, "BotsAwards/BotAwardsTxt:T BotsAwards/BotAwards:SC BotsAwards/Bg:S");
 		Kids(se, "BotsEvent/BotOp1:SC BotsEvent/BotOp2:SC BotsEvent/BotOp3:SC BotsEvent/Bg:S");
 		ScreenEmail email = Add<ScreenEmail>(se);
+		string[] emailBots = { "Bots/BotNo", "Bots/BotYes", "BotsEvent/BotOp1", "BotsEvent/BotOp2", "BotsEvent/BotOp3", "BotsAwards/BotAwards", "Delete" };
+		for (int i = 0; i < emailBots.Length; i++)
+			Add<EmailButton>(se.transform.Find(emailBots[i]).gameObject).action = i;
 		email.thePrefab = workerPrefab;
 		email.theActorPrefab = actorPrefab;
 

@@ -154,7 +154,7 @@ public class MailTests : GameTest
 		Assert.True(s.sProductionPaused);
 		Hero.pMoney = money;
 
-		Ma.S_Email.DoAction(true);
+		EngineHost.Click(GameObject.Find("LayoutFloating/ScreenEmail/Bots/BotYes"));
 		Assert.True(mail.eActionAnswered);
 		Assert.True(mail.eActionAnswerValue);
 		Assert.True(s.sEvent1Answer);
@@ -190,7 +190,7 @@ public class MailTests : GameTest
 		Assert.Contains(mail, Hero.pEmails);
 		OpenPhone();
 		EngineHost.Click(MailItem(mail));
-		Ma.S_Email.DoActionEvents(1);
+		EngineHost.Click(GameObject.Find("LayoutFloating/ScreenEmail/BotsEvent/BotOp2"));
 		Assert.True(ev.ActionTaken);
 		Assert.Equal(ev.Option2, ev.OptionSelected);
 		Assert.True(mail.eActionAnswered);
