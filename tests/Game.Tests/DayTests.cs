@@ -13,9 +13,7 @@ public class DayTests : GameTest
 	/// <summary>A new game without the tutorial (its screens pause the clock).</summary>
 	void StartDay(int speed = 4)
 	{
-		Ma.menu.DoAction("tutorial");
-		NewGame();
-		Ma.SetSpeed(speed);
+		NewGameWithoutTutorial(speed);
 	}
 
 	/// <summary>Press on one object, move onto another (null: empty space) and release there.</summary>

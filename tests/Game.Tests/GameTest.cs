@@ -48,6 +48,14 @@ public abstract class GameTest : IDisposable
 		Assert.True(Ma.IsPlaying);
 	}
 
+	/// <summary>A new game with the tutorial switched off in the options (its screens pause the clock), at that speed.</summary>
+	protected void NewGameWithoutTutorial(int speed = 1)
+	{
+		Ma.menu.DoAction("tutorial");
+		NewGame();
+		Ma.SetSpeed(speed);
+	}
+
 	/// <summary>Runs game minutes of the day clock.</summary>
 	protected void RunMinutes(int minutes)
 	{

@@ -12,9 +12,7 @@ public class MailTests : GameTest
 {
 	void Start()
 	{
-		Ma.menu.DoAction("tutorial");
-		NewGame();
-		Ma.SetSpeed(4);
+		NewGameWithoutTutorial(4);
 	}
 
 	/// <summary>

@@ -14,8 +14,7 @@ public class MarketTests : GameTest
 	/// <summary>A started game with the tutorial switched off in the options (it pauses the clock).</summary>
 	void Play()
 	{
-		Ma.S_Tutorial.DoConfigTutorial();
-		NewGame();
+		NewGameWithoutTutorial();
 	}
 
 	static List<GameObject> Rows(string list)

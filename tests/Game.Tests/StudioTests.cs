@@ -351,9 +351,7 @@ public class StudioTests : GameTest
 
 	void StartGame()
 	{
-		Ma.ConfigTutorial = false;
-		NewGame();
-		Ma.SetSpeed(3);
+		NewGameWithoutTutorial(3);
 	}
 
 	WorkerScript Desk(int index) { return Ma.WorkerScriptArray[Hero.pInt, index]; }

@@ -83,8 +83,7 @@ public class SystemTests : GameTest
 	/// <summary>A new game with the tutorial off (its screens pause the clock and block the hero).</summary>
 	void Play()
 	{
-		Ma.menu.DoAction("tutorial");
-		NewGame();
+		NewGameWithoutTutorial();
 	}
 
 	// ---------------------------------------------------------------- jobs
