@@ -34,15 +34,15 @@ public abstract class GameTest : IDisposable
 
 	protected Player Hero { get { return Ma.HeroScript; } }
 
-	/// <summary>The menu's new-game path: New game, player, difficulty, mode, continue, channel, Begin.</summary>
-	protected void NewGame(int difficulty = 1, int player = 0, int mode = 0, int channel = -1)
+	/// <summary>The menu's new-game path: New game, player 0, normal difficulty, normal mode, continue, no theme, Begin.</summary>
+	protected void NewGame()
 	{
 		Ma.menu.DoAction("newgame");
-		Ma.menu.SelectPlayer(player);
-		Ma.menu.SelectDifficulty(difficulty);
-		Ma.menu.SelectMode(mode);
+		Ma.menu.SelectPlayer(0);
+		Ma.menu.SelectDifficulty(1);
+		Ma.menu.SelectMode(0);
 		Ma.menu.DoAction("newgamecontinue");
-		Ma.menu.SetTheme(channel);
+		Ma.menu.SetTheme(-1);
 		Ma.menu.DoBegin();
 		EngineHost.RunSeconds(8f);
 		Assert.True(Ma.IsPlaying);
