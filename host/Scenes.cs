@@ -2,7 +2,7 @@
 // Only what the scripts need is made: the objects found by name or path, the named children that
 // scripts bind in Awake/Start by walking their children, the prefabs they instantiate, the values
 // the inspector would hold (indices, owners, floors) and the positions the code reads (floors,
-// doors, desks). Everything else is left to the engine stand-in's fill rule (see CONTRACT.md).
+// doors, desks). Everything else is left to the engine stand-in's fill rule (see the README's Layout section).
 // Child specs are "path:KINDS": T TextMesh, S SpriteRenderer, C BoxCollider2D, M ItemMouseOver,
 // A Animator; a path may hold '/' (missing parents are made plain).
 using System;
@@ -195,6 +195,10 @@ public static class Scenes
 		BuildWorld();
 		GameObject dayMask = BuildDayMask();
 
+		// Gametime's Start sets the day's start time; it runs before MainClass.Start switches it
+		// off, so a loaded game keeps its saved time.
+		Add<Gametime>(main);
+
 		// MainClass comes last: its Start must follow the Start of the menu, the players and the
 		// screens (which hide themselves), and its Awake only needs GameControl. Its fields of
 		// script types are filled by the engine (one instance each); these are the others.
@@ -205,9 +209,6 @@ public static class Scenes
 		ma.LayoutFloating = floating.transform;
 		ma.daymask = dayMask.transform;
 		ma.UICamera = uiCamera;
-
-		// Gametime starts with the game (InitGame enables it), so it is added after MainClass.
-		Add<Gametime>(main);
 	}
 
 	/// <summary>The cameras; returns the UI camera.</summary>
@@ -391,7 +392,9 @@ public static class Scenes
 		la.audienceTipTopIMO = Kid(lay, "audienceTipTop:SCM").GetComponent<ItemMouseOver>();
 
 		GameObject top = Obj("LayoutTop");
-		Kids(top, "txtAudience:T txtDay:T txtMoney:T Time1:S Time2:S Time3:S");
+		Kids(top, "txtAudience:T txtDay:T txtMoney:T");
+		for (int i = 1; i <= 3; i++)
+			Add<TimeButton>(Kid(top, "Time" + i + ":SC")).speed = i;
 		Add<LayoutTop>(top);
 		return lay;
 	}
@@ -452,6 +455,20 @@ public static class Scenes
 			Add<ScriptDelete>(Child(Part<ScriptActorButton>(screen, "ScriptButtons/ButtonScript" + i + ":CM", ScriptButtonKids).gameObject, "Delete"));
 	}
 
+	/// <summary>Places a screen's film or ad lists so that a page of rows (ten) falls inside the band they show in.</summary>
+	static void Lists(GameObject screen, params string[] names)
+	{
+		foreach (string name in names)
+			Place(Child(screen, name), 0, 180);
+	}
+
+	/// <summary>The scroll buttons MoviesBot gives the grid, the film screen and the awards film list.</summary>
+	static void MoviesBots(GameObject screen, string group)
+	{
+		Add<MoviesBot>(Kid(screen, group + "BotUp:SC")).isUp = true;
+		Add<MoviesBot>(Kid(screen, group + "BotDown:SC")).isUp = false;
+	}
+
 	static void SortButtons(GameObject parent, string group, int from, int to, int firstCategory)
 	{
 		for (int i = from; i <= to; i++)
@@ -469,6 +486,8 @@ public static class Scenes
 
 		GameObject sm = Obj("ScreenMovies", lf, "S");
 		Kids(sm, "TxtSellQ:T TxtSortBuy:T BgPirate:S BgPlain:S BgLeft:S BgRight:S TxtBuy:T TxtBuyPirate1:T TxtBuyPirate2:T MoviesExit:SCM Movies4Buy Movies4Sell Movies4BuyPirate Movies4BuyXXX");
+		Lists(sm, "Movies4Buy", "Movies4Sell", "Movies4BuyPirate", "Movies4BuyXXX");
+		MoviesBots(sm, "");
 		Part<MoviesReroll>(sm, "MoviesReroll:C", ButtonKids);
 		SortButtons(sm, "MoviesBuySort", 0, 3, 1);
 		SortButtons(sm, "MoviesSellSort", 4, 7, 5);
@@ -478,6 +497,7 @@ public static class Scenes
 
 		GameObject sa = Obj("ScreenAds", lf, "S");
 		Kids(sa, "TxtSellQ:T BgLeft:S BgRight:S AdsExit:SCM Ads4Buy Ads4Sell");
+		Lists(sa, "Ads4Buy", "Ads4Sell");
 		Part<AdsReroll>(sa, "AdsReroll:C", ButtonKids);
 		SortButtons(sa, "AdsBuySort", 0, 3, 1);
 		SortButtons(sa, "AdsSellSort", 4, 7, 5);
@@ -501,19 +521,24 @@ public static class Scenes
 		GameObject sww = Obj("ScreenWorkerWorking", lf, "S");
 		Kids(sww, "WorkerWorkingExit:SCM Actions:T Worker");
 		Part<Help>(sww, "Help:T", "Bg:S Text:T");
+		// WorkerAction tests the mouse against its own box, so the options sit in two columns
+		// apart from everything else on the screen (the script lists on the right, the exit and
+		// Dismiss in the corners, ScreenScript's buttons below).
 		for (int i = 1; i <= 6; i++)
-			Part<WorkerAction>(sww, "Op" + i + ":CM", "Bg:S Text:T Icon:S");
-		Part<WorkerDismiss>(sww, "Dismiss:SC", "Text:T");
-		GameObject wscript = Obj("ScreenWorkerScript", sww);
+			Place(Part<WorkerAction>(sww, "Op" + i + ":CM", "Bg:S Text:T Icon:S").gameObject, i % 2 == 1 ? -300 : -150, 150 - 120 * ((i - 1) / 2));
+		Place(Child(sww, "WorkerWorkingExit"), 300, 250);
+		Place(Part<WorkerDismiss>(sww, "Dismiss:SC", "Text:T").gameObject, 300, -250);
+		GameObject wscript = Place(Obj("ScreenWorkerScript", sww), 250, 0);
 		for (int g = 0; g < gc.MaxGenres; g++)
 			Part<ScreenWorkingScriptButton>(wscript, "Cat" + g + ":C", "Text:T Icon:S").category = g;
-		GameObject sequel = Obj("ScreenWorkerScriptPreSequel", sww);
+		GameObject sequel = Place(Obj("ScreenWorkerScriptPreSequel", sww), 250, 0);
 		GameObject library = Obj("Library", sequel);
 		ProdBotDirection lup = Part<ProdBotDirection>(library, "BotUp:SC");
 		lup.type = 1;
 		lup.direction = 1;
 		Part<ProdBotDirection>(library, "BotDown:SC").type = 1;
 		Kid(sww, "ScriptButtons/ScriptsOwned:T");
+		Place(Child(sww, "ScriptButtons"), 250, 0);
 		ScriptButtons(sww);
 		WorkerCard(Obj("worker_0", sww, "SCM"));
 		ScreenWorkerWorking workerWorking = Add<ScreenWorkerWorking>(sww);
@@ -546,9 +571,9 @@ public static class Scenes
 		Add<InputField>(Child(Child(ss, "Canvas"), "InputBody"));
 		Add<InputFunctions>(Child(Child(ss, "Canvas"), "InputBody"));
 		Add<Text>(Child(Child(Child(ss, "Canvas"), "InputField"), "Placeholder"));
-		Add<ScriptButton>(Kid(ss, "DismissBot:C")).saveScript = false;
+		Add<ScriptButton>(Place(Kid(ss, "DismissBot:C"), -100, -250)).saveScript = false;
 		Kid(ss, "DismissBot/Text:T");
-		Add<ScriptButton>(Kid(ss, "AcceptBot:C")).saveScript = true;
+		Add<ScriptButton>(Place(Kid(ss, "AcceptBot:C"), 100, -250)).saveScript = true;
 		Kid(ss, "AcceptBot/Text:T");
 		Add<ScreenScript>(ss);
 		// After ScreenScript, whose Awake tells the buttons from the texts by their renderers.
@@ -562,7 +587,7 @@ public static class Scenes
 			GameObject portrait = Kid(sac, "Portraits/" + role);
 			Part<ActorPicture>(portrait, "Actor", ActorPictureKids);
 			ActorCard(Obj("Bg", portrait, "SCM"));
-			Add<RemoveActorButton>(Kid(portrait, "Remove:SC")).num = role == "Main" ? 1 : 2;
+			Add<RemoveActorButton>(Kid(portrait, "Remove:SCM")).num = role == "Main" ? 1 : 2;
 		}
 		Part<ActorsRestoreButton>(sac, "RestoreBot:C", ButtonKids);
 		ScriptButtons(sac);
@@ -592,6 +617,8 @@ public static class Scenes
 
 		GameObject sam = Obj("ScreenAwardsMovies", lf, "S");
 		Kids(sam, "TxtDescription:T AwardsMoviesExit:SCM Movies4Sell");
+		Lists(sam, "Movies4Sell");
+		MoviesBots(sam, "");
 		ScreenAwardsMovies awardsMovies = Add<ScreenAwardsMovies>(sam);
 		awardsMovies.thePrefab = moviePrefab;
 
@@ -702,8 +729,7 @@ public static class Scenes
 		GameObject pa = Obj("Parrilla", lf, "S");
 		Kids(pa, "ParrillaExit:SCM PrimeTime1:S PrimeTime2:S PrimeTime3:S EarlyMorning1:S EarlyMorning2:S LateNight1:S LateNight2:S progress:S BgImage:S");
 		Kids(pa, "BanBox/BanLeft:T MovieHelp/Text:T ParrillaFilmsSort/SortTxt:T ParrillaAdsSort/SortTxt:T");
-		Add<MoviesBot>(Kid(pa, "BotsDesktop/BotUp:SC")).isUp = true;
-		Add<MoviesBot>(Kid(pa, "BotsDesktop/BotDown:SC")).isUp = false;
+		MoviesBots(pa, "BotsDesktop/");
 		string[] days = { "ParrillaYesterday", "ParrillaToday", "ParrillaTomorrow" };
 		for (int i = 0; i < 3; i++)
 			Part<ParrillaButton>(pa, days[i] + ":C", "Bg:S Txt:T").parrillaDay = i;
@@ -712,11 +738,12 @@ public static class Scenes
 			Part<ParrillaButtonCat>(pa, cats[i] + ":C", "Bg:S Txt:T").parrillaType = i + 1;
 
 		// The lists of the player's films, ads and campaigns/loyalty deals.
-		ParrillaFilms pf = Add<ParrillaFilms>(Obj("ParrillaFilms", pa, "C"));
+		// Each list sits where a page of rows (nine) falls inside the band its rows show in.
+		ParrillaFilms pf = Add<ParrillaFilms>(Place(Obj("ParrillaFilms", pa, "C"), 0, 260));
 		pf.thePrefab = parrillaItemPrefab;
-		ParrillaAds pad = Add<ParrillaAds>(Obj("ParrillaAds", pa, "C"));
+		ParrillaAds pad = Add<ParrillaAds>(Place(Obj("ParrillaAds", pa, "C"), 0, 260));
 		pad.thePrefab = parrillaItemPrefab;
-		ParrillaMarketings pm = Add<ParrillaMarketings>(Obj("ParrillaMarketings", pa, "C"));
+		ParrillaMarketings pm = Add<ParrillaMarketings>(Place(Obj("ParrillaMarketings", pa, "C"), 0, 260));
 		pm.thePrefab = parrillaItemPrefab;
 		pm.thePrefabFidelity = parrillaItemPrefab;
 		SortButtons(pa, "ParrillaFilmsSort", 1, 3, 1);
@@ -764,6 +791,7 @@ public static class Scenes
 		for (int i = 1; i <= 11; i++) {
 			GameObject cat = Kid(sp, i <= 10 ? "CategoryMovie" + i : "CategoryMovieTot");
 			Kids(cat, "Points:T Category:T");
+			Add<ProductionCategoryButton>(cat).theCategory = i - 1;
 			if (i <= 10) {
 				Add<ProductionCategoryAssign>(Kid(cat, "Less:SC")).isMore = false;
 				Add<ProductionCategoryAssign>(Kid(cat, "More:SC")).isMore = true;

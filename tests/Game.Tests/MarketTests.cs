@@ -44,7 +44,8 @@ public class MarketTests : GameTest
 		var offered = Ma.S_Movies.arrMovies.ToList();
 		var owned = Hero.pMovies.ToList();
 		int money = Hero.pMoney;
-		Tap(Rows("ScreenMovies/Movies4Buy")[0]);
+		// Every row of a page takes taps: the tenth offer, and the last owned film once scrolled to.
+		Tap(Rows("ScreenMovies/Movies4Buy")[9]);
 
 		int film = Added(owned, Hero.pMovies);
 		Assert.Contains(film, offered);
@@ -54,7 +55,10 @@ public class MarketTests : GameTest
 		var resale = Hero.pMovies.ToDictionary(m => m, m => Ma.Mo.calcResell(m));
 		owned = Hero.pMovies.ToList();
 		money = Hero.pMoney;
-		Tap(Rows("ScreenMovies/Movies4Sell")[0]);
+		EngineHost.Frame();
+		EngineHost.Click(GameObject.Find(Floating + "ScreenMovies/BotDown"));
+		EngineHost.Click(GameObject.Find(Floating + "ScreenMovies/BotDown"));
+		Tap(Rows("ScreenMovies/Movies4Sell").Last());
 		int sold = Added(Hero.pMovies, owned);
 		Assert.Equal(money + resale[sold], Hero.pMoney);
 		Assert.Equal(-1, Ma.Gc.Movies[sold].mOwner);

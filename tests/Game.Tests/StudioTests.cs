@@ -104,7 +104,9 @@ public class StudioTests : GameTest
 		Assert.Equal(s.sBody.ToUpper(), ScriptInput("Canvas/InputBody").text);
 
 		ScriptInput("Canvas/InputField").text = "Night Of The Test";
-		Ma.S_Script.AcceptScript(true);
+		UiClick(Ma.S_Script.transform.Find("AcceptBot").gameObject);
+		// The tap reaches no option of the writer's screen behind it.
+		Assert.False(Ma.S_WorkerWorking.transform.Find("ScreenWorkerScript").gameObject.activeSelf);
 		Assert.Contains(s.sId, Hero.pScripts);
 		Assert.True(s.sReady);
 		Assert.Equal("Night Of The Test", s.sName);
@@ -142,6 +144,11 @@ public class StudioTests : GameTest
 		TapTwice(cards[1].gameObject);
 		Answer(true);
 		Script s = Ma.Gc.Scripts[sid];
+		// The lead can be taken off again and recast.
+		EngineHost.Click(Ma.S_Actors.transform.Find("Portraits/Main/Remove").gameObject);
+		Assert.Equal(-1, s.sActor1);
+		TapTwice(cards[0].gameObject);
+		Answer(true);
 		Assert.Equal(cards[0].actorId, s.sActor1);
 		Assert.Equal(cards[1].actorId, s.sActor2);
 
@@ -166,7 +173,7 @@ public class StudioTests : GameTest
 		Ma.S_Production.SetType(2);
 		Ma.S_Production.PointsOperation(true, 0);
 		Ma.S_Production.PointsOperation(true, 0);
-		Ma.S_Production.PointsOperation(true, 4);
+		EngineHost.Click(Ma.S_Production.transform.Find("CategoryMovie5/More").gameObject);
 		Ma.S_Production.ConfirmGotoAdvanced();
 		Ma.S_Production.ConfirmProduction();
 		Answer(true);

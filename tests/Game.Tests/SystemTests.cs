@@ -99,6 +99,8 @@ public class SystemTests : GameTest
 		Ma.Au.setBlock(1, Hero.pInt, 10, -1, film, -1);
 		Assert.Equal(film, Ma.Au.dayBlock[1, Hero.pInt, 10].bMovie);
 		string grid = Grid();
+		Ma.Gt.tHours = 9;
+		Ma.Gt.tMinutes = 16;
 
 		Ma.menu.DoAction("savequit");
 		Assert.True(File.Exists(Path.Combine(SaveDir, "saveGame-0.etv")));
@@ -110,6 +112,7 @@ public class SystemTests : GameTest
 		EngineHost.RunSeconds(3f);
 		Assert.True(Ma.IsPlaying);
 		Assert.Equal(day, Ma.Gt.tDay);
+		Assert.Equal(9, Ma.Gt.tHours);
 		Assert.Equal(money, Hero.pMoney);
 		Assert.Equal(films, Hero.pMovies);
 		Assert.Equal(grid, Grid());
