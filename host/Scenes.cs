@@ -110,6 +110,19 @@ public static class Scenes
 		imo.overlay = o;
 	}
 
+	/// <summary>
+	/// A label the scene holds at "path": a text id (an int) that Translate fills in the player's
+	/// language, or a fixed text where the translation file has no such words.
+	/// </summary>
+	static void Label(GameObject parent, string path, object label)
+	{
+		GameObject go = parent.transform.Find(path).gameObject;
+		if (label is int id)
+			Add<Translate>(go).id = id;
+		else
+			go.GetComponent<TextMesh>().text = (string)label;
+	}
+
 	static T Add<T>(GameObject go) where T : Component
 	{
 		return go.AddComponent<T>();
@@ -272,6 +285,11 @@ public static class Scenes
 		string[] modes = { "TxtModeArcade", "TxtModeEndless", "TxtModeCustom" };
 		for (int i = 0; i < 3; i++)
 			Part<MenuModeButton>(init, modes[i] + ":TC").ModeType = i;
+		string[] difNames = { "Easy", "Normal", "Hard" }, modeNames = { "Normal mode", "Endless mode", "Custom mode" };
+		for (int i = 0; i < 3; i++) {
+			Label(init, difs[i] + "/DifTxt", difNames[i]);
+			Label(init, modes[i], modeNames[i]);
+		}
 
 		// Channel theme: "Cat-1" (no genre) and one button per genre, then Begin.
 		GameObject channel = Obj("MenuChannel", m);
@@ -295,26 +313,30 @@ public static class Scenes
 		Part<MenuOption>(custom, "Back:TC");
 		Part<MenuOption>(custom, "Continue:TC");
 		string[] sections = { "TxtVictory", "TxtAudience", "TxtEconomy", "TxtOthers" };
+		string[] sectionNames = { "Victory", "Audience", "Economy", "Others" };
 		for (int i = 0; i < 4; i++) {
 			Part<MenuCustomSectionButton>(custom, sections[i] + ":TC").ModeType = i;
+			Label(custom, sections[i], sectionNames[i]);
 			Obj("Group" + i, custom);
 		}
-		// Checkboxes: group child name, DoCheckbox group and option.
+		// Checkboxes: group child name, DoCheckbox group and option, label (the audience groups'
+		// names are text ids 53-60).
 		object[,] boxes = {
-			{ 0, "victory0", 0, 0 }, { 0, "victory1", 0, 1 }, { 0, "victory2", 0, 2 }, { 0, "negativeBalance", 1, 0 },
-			{ 1, "audience0", 2, 0 }, { 1, "audience1", 2, 1 }, { 1, "audience2", 2, 2 }, { 1, "audience3", 2, 3 },
-			{ 1, "audience4", 2, 4 }, { 1, "audience5", 2, 5 }, { 1, "audience6", 2, 6 }, { 1, "audience7", 2, 7 },
-			{ 1, "randomLike0", 3, 0 }, { 1, "randomLike1", 3, 1 }, { 1, "randomLike2", 3, 2 },
-			{ 1, "randomBlocks0", 4, 0 }, { 1, "randomBlocks1", 4, 1 },
-			{ 2, "penalty0", 7, 0 }, { 2, "upgrades0", 8, 0 },
-			{ 3, "AIdif0", 9, 0 }, { 3, "AIdif1", 9, 1 }, { 3, "AIdif2", 9, 2 }, { 3, "aicatch0", 5, 0 },
-			{ 3, "freshness0", 6, 0 }, { 3, "freshness1", 6, 1 }, { 3, "freshness2", 6, 2 }, { 3, "freshness3", 6, 3 },
-			{ 3, "moviespecial0", 10, 0 },
+			{ 0, "victory0", 0, 0, "No goal (endless)" }, { 0, "victory1", 0, 1, "Reach a fame goal" }, { 0, "victory2", 0, 2, "Reach an audience goal" }, { 0, "negativeBalance", 1, 0, "Lose on a negative balance" },
+			{ 1, "audience0", 2, 0, 53 }, { 1, "audience1", 2, 1, 54 }, { 1, "audience2", 2, 2, 55 }, { 1, "audience3", 2, 3, 56 },
+			{ 1, "audience4", 2, 4, 57 }, { 1, "audience5", 2, 5, 58 }, { 1, "audience6", 2, 6, 59 }, { 1, "audience7", 2, 7, 60 },
+			{ 1, "randomLike0", 3, 0, "Usual tastes" }, { 1, "randomLike1", 3, 1, "Shuffled tastes" }, { 1, "randomLike2", 3, 2, "Random tastes" },
+			{ 1, "randomBlocks0", 4, 0, "Usual block audiences" }, { 1, "randomBlocks1", 4, 1, "Audiences follow the top genre" },
+			{ 2, "penalty0", 7, 0, "No ad penalties" }, { 2, "upgrades0", 8, 0, "Upgrades at half price" },
+			{ 3, "AIdif0", 9, 0, "Easy" }, { 3, "AIdif1", 9, 1, "Normal" }, { 3, "AIdif2", 9, 2, "Hard" }, { 3, "aicatch0", 5, 0, "Rivals catch up on antennas" },
+			{ 3, "freshness0", 6, 0, "Always fresh" }, { 3, "freshness1", 6, 1, "Freshness returns fast" }, { 3, "freshness2", 6, 2, "Freshness returns normally" }, { 3, "freshness3", 6, 3, "Freshness returns slowly" },
+			{ 3, "moviespecial0", 10, 0, "Special movies from the start" },
 		};
 		for (int i = 0; i < boxes.GetLength(0); i++) {
 			MenuCheckbox box = Part<MenuCheckbox>(Child(custom, "Group" + boxes[i, 0]), (string)boxes[i, 1] + ":SC", "labelTxt:T");
 			box.numGroup = (int)boxes[i, 2];
 			box.numOption = (int)boxes[i, 3];
+			Label(box.gameObject, "labelTxt", boxes[i, 4]);
 		}
 		// Value selectors: group, selector, MenuSelectArrow type.
 		object[,] selectors = { { 0, "victory1Select", 0 }, { 0, "victory2Select", 1 }, { 1, "bansSelect", 2 }, { 2, "inimoneySelect", 3 } };
@@ -520,11 +542,14 @@ public static class Scenes
 		workerWorking.thePrefab = workerPrefab;
 		workerWorking.theMoviePrefab = moviePrefab;
 		workerWorking.moviesLibrary = Kid(library, "moviesLibrary");
+		Label(sww, "Dismiss/Text", "Dismiss");
 
 		GameObject se = Obj("ScreenEmail", lf, "S");
 		Kids(se, "Sender:T Date:T Body:T Answer:T Quest:T QuestReward:T EmailExit:SCM PortraitImage:S PortraitBg:S Delete:SC");
 		Kids(se, "Production/Prod1:T Production/Prod1Score:T Production/Prod2:T Production/Prod2Score:T Production/Prod3:T Production/Rating:T Production/Bloc:S");
 		Kids(se, "Bots/BotYesTxt:T Bots/BotYes:SC Bots/BotNoTxt:T Bots/BotNo:SC Bots/Bg:S");
+		Label(se, "Bots/BotYesTxt", 151);
+		Label(se, "Bots/BotNoTxt", 152);
 		Kids(se, "BotsAwards/BotAwardsTxt:T BotsAwards/BotAwards:SC BotsAwards/Bg:S");
 		Kids(se, "BotsEvent/BotOp1:SC BotsEvent/BotOp2:SC BotsEvent/BotOp3:SC BotsEvent/Bg:S");
 		ScreenEmail email = Add<ScreenEmail>(se);
@@ -554,6 +579,8 @@ public static class Scenes
 		// After ScreenScript, whose Awake tells the buttons from the texts by their renderers.
 		Overlay(Add<ItemMouseOver>(Child(ss, "DismissBot")));
 		Overlay(Add<ItemMouseOver>(Child(ss, "AcceptBot")));
+		Label(ss, "AcceptBot/Text", "Accept");
+		Label(ss, "DismissBot/Text", "Discard");
 
 		GameObject sac = Obj("ScreenActors", lf, "S");
 		Kids(sac, "WindowArrowsLeft:S Available:S Amount:T Main:T Secondary:T SequelExplain:T ActorsExit:SCM AcceptBot/Text:T ActorsHire");
@@ -786,6 +813,9 @@ public static class Scenes
 		up.direction = 1;
 		Part<ProdBotDirection>(lib, "BotDown:SCM").type = 0;
 		Kids(sp, "NotAvailable/txtWarning:T NotAvailable/Bg:S");
+		Label(sp, "ContinueBot/Text", 326);
+		for (int i = 1; i <= 10; i++)
+			Label(sp, "CategoryMovie" + i + "/Category", 122 + i);
 		ScreenProduction s = Add<ScreenProduction>(sp);
 		s.thePrefab = moviePrefab;
 		s.moviesLibrary = Kid(sp, "moviesLibrary");
@@ -813,6 +843,7 @@ public static class Scenes
 			Part<ScreenStatsFanBar>(fan, "Fan" + g, "Bar0:SM Bar1:SM Bar2:SM PopulationTxt:T Population:S PopulationDelete:S");
 		Kids(fan, Seq("IconLH{0}", 1, 4));
 		Kids(ss, "Economy/Bg:S Economy/Concepts:T Economy/MoneyIncome:T Economy/MoneyOutcome:T Economy/MoneyIncomeBalance:T Economy/MoneyOutcomeBalance:T Economy/Balance:T Days/Day:T");
+		Label(ss, "Economy/Concepts", "Movies\nNew movie lists\nSalaries\nHiring and dismissals\nStaff jobs\nAds\nNew ad lists\nProductions\nProduction events\nActors\nAwards\nLive events\nUpgrades and antennas\nMissions and gifts\nFines\nLoans\nLoyalty deals");
 		Add<StatsDayButton>(Kid(ss, "Days/DayI:SC")).isIzq = true;
 		Add<StatsDayButton>(Kid(ss, "Days/DayD:SC")).isIzq = false;
 		return Add<ScreenStats>(ss);
