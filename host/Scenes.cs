@@ -402,6 +402,11 @@ public static class Scenes
 		GameObject tv = Kid(lay, "tvPicture:S");
 		Kids(tv, "tvPictureMask:S tvSonidoIcon:S tvPictureIcon:S tvPictureBgIcon:S");
 		Add<TVPicture>(tv);
+		string[] remote = { "tvSound", "tvNext", "tvPrev" };
+		for (int i = 0; i < 3; i++)
+			Add<TvControl>(Kid(tv, remote[i] + ":SC")).type = i;
+		Add<TvADTipMask>(Kid(tv, "tvmask:CM"));
+		Add<OptionsButton>(Kid(lay, "Options:SC"));
 		for (int i = 1; i <= 3; i++)
 			Add<TimeButton>(Kid(lay, "Time" + i + ":SC")).speed = i;
 		for (int i = 1; i <= 4; i++)
@@ -644,7 +649,8 @@ public static class Scenes
 		Add<ScreenWinLose>(swl);
 
 		GameObject stu = Obj("ScreenTutorial", lf, "S");
-		Kids(stu, "TxtType:T TxtDescription1:T TxtDescription2:T TxtDescription3:T TxtFeatured:T TxtNum:T IconFeatured:S IconTutorial:S Bg:S BgMask:S TutorialExit:SCM");
+		Kids(stu, "TxtType:T TxtDescription1:T TxtDescription2:T TxtDescription3:T TxtFeatured:T TxtNum:T IconFeatured:S IconTutorial:SC Bg:S BgMask:S TutorialExit:SCM");
+		Add<TutorialButton>(Child(stu, "IconTutorial"));
 		Add<ScreenTutorial>(stu);
 
 		GameObject smt = Obj("ScreenMiniTutorial", lf, "S");
@@ -728,7 +734,9 @@ public static class Scenes
 	{
 		GameObject pa = Obj("Parrilla", lf, "S");
 		Kids(pa, "ParrillaExit:SCM PrimeTime1:S PrimeTime2:S PrimeTime3:S EarlyMorning1:S EarlyMorning2:S LateNight1:S LateNight2:S progress:S BgImage:S");
+		Add<MoviesHelpButton>(Kid(pa, "MovieHelp:C"));
 		Kids(pa, "BanBox/BanLeft:T MovieHelp/Text:T ParrillaFilmsSort/SortTxt:T ParrillaAdsSort/SortTxt:T");
+		Label(pa, "MovieHelp/Text", 18);
 		Add<MoviesBot>(Kid(pa, "BotsDesktop/BotUp:SC")).isUp = true;
 		Add<MoviesBot>(Kid(pa, "BotsDesktop/BotDown:SC")).isUp = false;
 		string[] days = { "ParrillaYesterday", "ParrillaToday", "ParrillaTomorrow" };
