@@ -1,6 +1,8 @@
 // The start: does Unity's part for this game. Builds the "loading" scene (whose script loads
 // "sceneGame"), runs frames, then reads commands from standard input, one a line:
 //   click PATH        pointer over the object at PATH, button down one frame, up the next
+//   drag FROM TO      button down over FROM, held while the pointer moves onto TO, up over TO
+//                     (TO "-": up over no object)
 //   key NAME          that key down for one frame (a KeyCode name, or "escape", "space")
 //   type PATH TEXT    sets the text of the InputField at PATH
 //   wait SECONDS      runs frames for that much game time
@@ -13,6 +15,8 @@ using UnityEngine.UI;
 
 public static class Program
 {
+	const int DragFrames = 5;
+
 	public static int Main(string[] args)
 	{
 		string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
@@ -57,6 +61,35 @@ public static class Program
 					EngineHost.MouseUp(0);
 					EngineHost.Frame();
 				}
+				break;
+			}
+			case "drag": {
+				// Down over FROM; the mouse then moves onto TO over DragFrames frames with the button
+				// held (OnMouseDrag goes to FROM), and the button is released over TO. TO "-" is no
+				// object: the mouse stays where it was pressed.
+				string[] ends = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				if (ends.Length != 2) {
+					Console.WriteLine("error: drag needs FROM and TO");
+					break;
+				}
+				GameObject from = Lookup(ends[0]);
+				GameObject to = ends[1] == "-" ? null : Lookup(ends[1]);
+				if (from == null || (to == null && ends[1] != "-"))
+					break;
+				EngineHost.Pointer = from;
+				Vector3 a = Scenes.CameraFor(from).WorldToScreenPoint(from.transform.position);
+				Vector3 b = to == null ? a : Scenes.CameraFor(to).WorldToScreenPoint(to.transform.position);
+				EngineHost.MousePosition = a;
+				EngineHost.MouseDown(0);
+				EngineHost.Frame();
+				for (int i = 1; i <= DragFrames; i++) {
+					if (i == DragFrames)
+						EngineHost.Pointer = to;
+					EngineHost.MousePosition = Vector3.Lerp(a, b, (float)i / DragFrames);
+					EngineHost.Frame();
+				}
+				EngineHost.MouseUp(0);
+				EngineHost.Frame();
 				break;
 			}
 			case "key":

@@ -59,4 +59,38 @@ public class HostTests : IDisposable
 		// quit saved the running game.
 		Assert.True(File.Exists(Path.Combine(dataDir, ma.Gc.FolderSaveGame, "saveGame-0.etv")));
 	}
+
+	[Fact]
+	public void TypedDragsPlaceMoveAndDropAFilmOffTheGrid()
+	{
+		const string grid = "LayoutFloating/Parrilla/Parrillas/";
+		const string block3 = grid + "Parrilla_3/parrillaFilm", block10 = grid + "Parrilla_10/parrillaFilm";
+		string[] lines = Run(
+			"click Menu/MenuButtons/op2Bot",
+			"click Menu/MenuInitGame/ItemPlayer0",
+			"click Menu/MenuInitGame/DifEasy",
+			"click Menu/MenuInitGame/TxtModeArcade",
+			"click Menu/MenuInitGame/Continue",
+			"click Menu/MenuChannel/Cat0",
+			"click Menu/MenuChannel/Begin",
+			"wait 10",
+			"click LayoutFloating/ScreenTutorial/TutorialExit",
+			"click Computer_0",
+			"wait 6",
+			"drag LayoutFloating/Parrilla/ParrillaFilms/film_0 " + block3,
+			"show " + block3 + "/parrillaTxt",
+			"drag " + block3 + " " + block10,
+			"show " + block3 + "/parrillaTxt",
+			"show " + block10 + "/parrillaTxt",
+			"drag " + block10 + " -",
+			"show " + block10 + "/parrillaTxt",
+			"quit").Split('\n');
+		int at = Array.FindIndex(lines, l => l.StartsWith(block3 + "/parrillaTxt: "));
+		string film = lines[at].Substring((block3 + "/parrillaTxt: ").Length);
+		Assert.NotEqual("<Empty>", film);
+		Assert.Equal(block3 + "/parrillaTxt: <Empty>", lines[at + 1]);
+		Assert.Equal(block10 + "/parrillaTxt: " + film, lines[at + 2]);
+		Assert.Equal(block10 + "/parrillaTxt: <Empty>", lines[at + 3]);
+		Assert.DoesNotContain(lines, l => l.Contains("error:") || l.Contains("Exception"));
+	}
 }
