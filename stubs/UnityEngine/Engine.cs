@@ -115,6 +115,7 @@ namespace UnityEngine
 		internal static readonly bool[] mouseDown = new bool[3], mouseUp = new bool[3], mouseHeld = new bool[3];
 		internal static readonly List<int> pendingDown = new List<int>(), pendingUp = new List<int>();
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), pendingKeys = new HashSet<KeyCode>();
+		internal static Vector3 lastMousePosition;	// the pointer at the end of the last frame (a touch's Moved)
 		static GameObject hover, pressed;
 		static Camera mainCam;
 		static EventSystem eventSystem;
@@ -904,6 +905,7 @@ namespace UnityEngine
 			Array.Clear(mouseDown, 0, 3);
 			Array.Clear(mouseUp, 0, 3);
 			keysDown.Clear();
+			lastMousePosition = EngineHost.MousePosition;
 		}
 
 		internal static void LoadSceneNow(string name)
@@ -934,6 +936,7 @@ namespace UnityEngine
 			pendingDown.Clear(); pendingUp.Clear(); keysDown.Clear(); pendingKeys.Clear();
 			EngineHost.Pointer = null;
 			EngineHost.MousePosition = Vector3.zero;
+			lastMousePosition = Vector3.zero;
 			EngineHost.QuitRequested = false;
 			EngineHost.Errors.Clear();
 			EngineHost.DataPath = dataPath;

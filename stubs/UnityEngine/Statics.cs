@@ -38,9 +38,15 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool anyKeyDown { get { return Engine.keysDown.Count > 0 || Engine.mouseDown[0] || Engine.mouseDown[1] || Engine.mouseDown[2]; } }
 		public static float GetAxis(string axisName) { return 0f; }
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index"); }
+		// A tablet's finger: while the left button is held, one touch at the pointer.
+		public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
+		public static int touchCount { get { return Engine.mouseHeld[0] ? 1 : 0; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index < 0 || index >= touchCount) throw new ArgumentOutOfRangeException("index");
+			TouchPhase phase = Engine.mouseDown[0] ? TouchPhase.Began : mousePosition != Engine.lastMousePosition ? TouchPhase.Moved : TouchPhase.Stationary;
+			return new Touch { phase = phase, position = mousePosition, fingerId = 0 };
+		}
 	}
 
 	public static class Time
