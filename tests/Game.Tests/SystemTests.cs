@@ -144,6 +144,34 @@ public class SystemTests : GameTest
 	}
 
 	[Fact]
+	public void TheOnScreenEscapeClosesATutorialThenOpensTheInGameMenu()
+	{
+		NewGame();
+		EngineHost.RunSeconds(3f);
+		Assert.True(Ma.IsTutorialScreen);
+		GameObject escape = GameObject.Find("Layout/Options");
+		EngineHost.Click(escape);
+		Assert.False(Ma.IsTutorialScreen);
+		Assert.False(Ma.IsMenu);
+		EngineHost.Click(escape);
+		Assert.True(Ma.IsMenu);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheRemoteSwitchesTheTvChannelBothWays()
+	{
+		Play();
+		int channel = Ma.TvPicture.playerAct;
+		EngineHost.Click(GameObject.Find("Layout/tvPicture/tvNext"));
+		Assert.Equal((channel + 1) % 3, Ma.TvPicture.playerAct);
+		EngineHost.Click(GameObject.Find("Layout/tvPicture/tvPrev"));
+		EngineHost.Click(GameObject.Find("Layout/tvPicture/tvPrev"));
+		Assert.Equal((channel + 2) % 3, Ma.TvPicture.playerAct);
+		NoErrors();
+	}
+
+	[Fact]
 	public void ACorruptedSaveOffersToDeleteIt()
 	{
 		string save = Path.Combine(SaveDir, "saveGame-0.etv");
