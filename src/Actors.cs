@@ -379,7 +379,7 @@ public class Actors {
 							// Id appends a new actor whose id is the next list index.
 							if(attribute.Value!=string.Empty) {
 								int idAct = int.Parse(attribute.Value);
-								Ac = Ma.Gc.Actors[idAct];
+								Ac = (idAct>=0 && idAct<Ma.Gc.Actors.Count) ? Ma.Gc.Actors[idAct] : null;
 								if(Ac==null) {
 									// Stops parsing the rest of the mod file.
 									return; // Actor id not valid
