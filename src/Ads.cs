@@ -93,9 +93,9 @@ public class Ads {
 		Movie theMovie = Ma.Gc.Movies [auxMovie];
 		Block theBlock;
 
-		// The block for the hero's slot is read even when playerId is someone else, so the ban and
-		// fidelity checks always use the hero's current block.
-		theBlock = Ma.Au.dayBlock [1, Ma.HeroScript.pInt, Ma.Gc.ActBlock];
+		// The block for playerId's slot is read, so the ban and fidelity checks use that player's
+		// current block.
+		theBlock = Ma.Au.dayBlock [1, playerId, Ma.Gc.ActBlock];
 
 		// Check if the movie target includes
 		bool everythingIsOk = true;
