@@ -34,7 +34,7 @@ using UnityEngine;
 				if (Ma.ConfirmScreenName == "AntenaBuy") {
 					// Status 1 means confirmed; any other non-zero status is reset below without
 					// buying.
-					if (Ma.Confirm.confirmStatus == 1) {
+					if (Ma.Confirm.confirmStatus == 1 && theAntena.owner==-1) {
 						locked=false;
 						antenaCost=Ma.ATs.GetAntenaCost(Ma.HeroScript.pInt, theAntena);
 						// The cost is recomputed here rather than reusing the figure shown in the
