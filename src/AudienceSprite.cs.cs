@@ -57,9 +57,8 @@ public class AudienceSprite : MonoBehaviour {
 		tTimeInt += Time.deltaTime;
 		
 		
-		// complexMod starts at -1, so the first frame after Show always fires once; afterwards the
-		// interval is 3 to 5 seconds.
-		if (tTimeInt > complexMod) {
+		// Only a complex member idles periodically; the interval is 3 to 5 seconds.
+		if (complex && tTimeInt > complexMod) {
 			// Only a member who is not the current speaker plays the idle animation, so a talking
 			// sprite is not interrupted.
 			if (Ma.bocadilloAudience.audienceNow != audience) {
