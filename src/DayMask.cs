@@ -87,8 +87,8 @@ public class DayMask : MonoBehaviour
             }
         }
 
-        // Only the current language is filled below, so other language slices stay null. Changing
-        // language after the first call would leave null quotes.
+        // Every language slice is filled below, so changing language after the first call still
+        // finds quotes.
         ArrayQuotes = new string[maxLen, 3, Ma.Gts.MaxLangs];
 
         for (int i = 0; i < maxLen; i++)
@@ -103,9 +103,12 @@ public class DayMask : MonoBehaviour
                 newR = UnityEngine.Random.Range(0, maxLen);
                 if (ArrayQuotes[newR, 0, Ma.Gc.Lang] == null)
                 {
-                    ArrayQuotes[newR, 0, Ma.Gc.Lang] = Ma.Gts.TheQuotes[i, 0, Ma.Gc.Lang];
-                    ArrayQuotes[newR, 1, Ma.Gc.Lang] = Ma.Gts.TheQuotes[i, 1, Ma.Gc.Lang];
-                    ArrayQuotes[newR, 2, Ma.Gc.Lang] = Ma.Gts.TheQuotes[i, 2, Ma.Gc.Lang];
+                    for (int l = 0; l < Ma.Gts.MaxLangs; l++)
+                    {
+                        ArrayQuotes[newR, 0, l] = Ma.Gts.TheQuotes[i, 0, l];
+                        ArrayQuotes[newR, 1, l] = Ma.Gts.TheQuotes[i, 1, l];
+                        ArrayQuotes[newR, 2, l] = Ma.Gts.TheQuotes[i, 2, l];
+                    }
                     IsEnd = true;
                 }
             }
