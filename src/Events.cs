@@ -377,6 +377,12 @@ public class Events{
             // overwritten on every refill.
             e = Ma.Gc.Events[rnd_events[i]];
 
+            //Clear the state left from the previous cycle
+            e.ReporterAssigned = -1;
+            e.ActionTaken = false;
+            e.FameAwarded = false;
+            e.EventDelivered = false;
+
             //Random reporter
             reporter = UnityEngine.Random.Range(0, Ma.Gc.MaxReporters);
             e.Reporter1 = reporter;
