@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Security.Cryptography;
@@ -27,6 +28,7 @@ public class GameControl : MonoBehaviour{
 	public void RemoveNoVersion(){
 		FileStream file;
 		BinaryFormatter bf = new BinaryFormatter ();
+		bf.Binder = new SaveDataBinder();
 
 		if (File.Exists(Application.persistentDataPath + "/" + fileNamePrefs))
 		{
@@ -476,6 +478,36 @@ public class GameControl : MonoBehaviour{
 		return reader.ReadToEnd();
 	}
 
+	private sealed class SaveDataBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = Type.GetType(typeName + ", " + assemblyName);
+			if (type == null || !IsAllowed(type))
+			{
+				throw new SerializationException("Type not allowed in save data: " + typeName);
+			}
+			return type;
+		}
+
+		private static bool IsAllowed(Type type)
+		{
+			if (type.IsArray) return IsAllowed(type.GetElementType());
+			if (type.IsGenericType)
+			{
+				foreach (Type arg in type.GetGenericArguments())
+				{
+					if (!IsAllowed(arg)) return false;
+				}
+				type = type.GetGenericTypeDefinition();
+				if (type == typeof(Nullable<>)) return true;
+			}
+			if (type.Assembly == typeof(SaveData).Assembly) return true;
+			if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(TimeSpan)) return true;
+			return type.Namespace == "System.Collections.Generic";
+		}
+	}
+
 	public class LastWriteTimeDescComparer : IComparer<FileInfo>
 	{
 		public int Compare(FileInfo x, FileInfo y)
@@ -532,6 +564,7 @@ public class GameControl : MonoBehaviour{
 
             file = File.Open(Application.persistentDataPath + "/" + Ma.Gc.FolderSaveGame + "/" + fileName, FileMode.Open);
             bf = new BinaryFormatter();
+            bf.Binder = new SaveDataBinder();
             try
             {
                 saveData = (SaveData)bf.Deserialize(file);
@@ -550,6 +583,7 @@ public class GameControl : MonoBehaviour{
                 using (cryptoStream = new CryptoStream(file, des.CreateDecryptor(key, iv), CryptoStreamMode.Read))
                 {
                     bf = new BinaryFormatter();
+                    bf.Binder = new SaveDataBinder();
                     try
                     {
                         saveData = (SaveData)bf.Deserialize(cryptoStream);
@@ -562,6 +596,7 @@ public class GameControl : MonoBehaviour{
                             file = File.Open(Application.persistentDataPath + "/" + Ma.Gc.FolderSaveGame + "/" + autosaves[i].Name, FileMode.Open);
                             Debug.Log("[GAMECONTROL] AUTOSAVES-> " + autosaves[i].Name);
                             bf = new BinaryFormatter();
+                            bf.Binder = new SaveDataBinder();
                             try
                             {
                                 saveData = (SaveData)bf.Deserialize(file);
@@ -596,6 +631,7 @@ public class GameControl : MonoBehaviour{
                 file = File.Open(Application.persistentDataPath + "/" + Ma.Gc.FolderSaveGame + "/" + autosaves[i].Name, FileMode.Open);
                 Debug.Log("[GAMECONTROL] AUTOSAVES-> " + autosaves[i].Name);
                 bf = new BinaryFormatter();
+                bf.Binder = new SaveDataBinder();
                 try
                 {
                     saveData = (SaveData)bf.Deserialize(file);
@@ -1100,6 +1136,7 @@ public class GameControl : MonoBehaviour{
             }
             SavePrefs savePrefs;
 			BinaryFormatter bf = new BinaryFormatter();
+			bf.Binder = new SaveDataBinder();
 			FileStream file = File.Open(Application.persistentDataPath + "/" + fileNamePrefs, FileMode.Open);
 			try {
 				savePrefs = (SavePrefs)bf.Deserialize (file);
