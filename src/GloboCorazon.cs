@@ -16,9 +16,8 @@ public class GloboCorazon : MonoBehaviour
     void Update()
     {
 		if (Ma.Gt.tSpeed > 0){
-        // Rounds each step down to whole units, so at low frame time the step can be zero; with
-        // tSpeed 0.8 and deltaTime 0.016 the step is floor(1.024) = 1.
-        newY += Mathf.Floor(tSpeed * .8f * (Time.deltaTime * 100));
+        // Scales each step by frame time; with tSpeed 0.8 and deltaTime 0.016 the step is 1.024.
+        newY += tSpeed * .8f * (Time.deltaTime * 100);
 		
         transform.localPosition = new Vector3(newX, newY,0);
         // The reset height is taken from the screen width, not the height, so a wide screen lets
