@@ -337,9 +337,9 @@ public class MainClass : MonoBehaviour {
 
     float CalcAspect() {
         float aspect_ratio = (float)Screen.width / (float)Screen.height;
-        string aspect = aspect_ratio.ToString("F2");
+        string aspect = aspect_ratio.ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
 		string aspect4 = aspect.Substring(0, 4);
-        return aspect_ratio;
+        return float.Parse(aspect4, System.Globalization.CultureInfo.InvariantCulture);
     }
 
 	
