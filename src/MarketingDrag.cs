@@ -49,6 +49,7 @@ public class MarketingDrag : MonoBehaviour
   {
 	  this.Hide();
 	  this.screenPoint = Ma.UICamera.WorldToScreenPoint(base.transform.position);
+	  base.gameObject.SetActive(false);
   }
 
   private void Update()
