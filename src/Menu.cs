@@ -1427,8 +1427,8 @@ public class Menu : MonoBehaviour {
 		if (canPublish) {
 			this.Ma.STEAM.modUploadTitle = this.inputModTitle.text;
 			this.Ma.STEAM.modUploadDescription = this.inputModDescription.text;
-			this.Ma.STEAM.modUploadFolder = this.inputModFolder.text;
-			this.Ma.STEAM.modUploadImage = this.inputModImage.text;
+			this.Ma.STEAM.modUploadFolder = this.modUploadFolder;
+			this.Ma.STEAM.modUploadImage = this.modUploadImage;
 
 			this.Ma.STEAM.tag0 = 0;
 			this.Ma.STEAM.tag1 = 0;
