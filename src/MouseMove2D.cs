@@ -91,7 +91,7 @@ public class MouseMove2D : MonoBehaviour
 			return;
 		}
 
-		if (EventSystem.current.IsPointerOverGameObject())
+		if (player.isHuman && EventSystem.current.IsPointerOverGameObject())
 		{
 			return;
 		}
