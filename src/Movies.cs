@@ -26,6 +26,7 @@ public class Movies {
 	public void initMovies() {
 		// RECREATE MOVIES
 		Ma.Gc.Movies.Clear();
+		theId = 0;
 
 		getMovies();
 		createFictionalMovies();
@@ -175,13 +176,17 @@ public class Movies {
 		
 		// SEARCH THE FIRST AVAILABLE POSITION
 		int theIndex = 0;
-		// The search starts at 1, so slot 0 is never chosen. theIndex stays 0 when no null slot is
-		// found up to 10000.
-		for(i=1;i<=10000;i++) {
+		// The search starts at 1, so slot 0 is never chosen. A new slot is added at the list end
+		// when no null slot is found up to 10000.
+		for(i=1;i<=10000&&i<Ma.Gc.Movies.Count;i++) {
 			if(Ma.Gc.Movies[i] == null) {
 				theIndex = i;
 				break;
 			}
+		}
+		if(theIndex==0) {
+			theIndex = Ma.Gc.Movies.Count;
+			Ma.Gc.Movies.Add(null);
 		}
 		
 		Movie newMovie = new Movie();
@@ -294,11 +299,15 @@ public class Movies {
 		int i;
 		// SEARCH THE FIRST AVAILABLE POSITION
 		int theIndex = 0;
-		for(i=1;i<=10000;i++) {
+		for(i=1;i<=10000&&i<Ma.Gc.Movies.Count;i++) {
 			if(Ma.Gc.Movies[i] == null) {
 				theIndex = i;
 				break;
 			}
+		}
+		if(theIndex==0) {
+			theIndex = Ma.Gc.Movies.Count;
+			Ma.Gc.Movies.Add(null);
 		}
 		
 		Movie newMovie = new Movie();
