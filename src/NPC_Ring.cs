@@ -56,7 +56,7 @@ public class NPC_Ring : MonoBehaviour
 		// Relocates after about 2500 units, scaled by game speed; at speed 1 that is 1250 frames.
 		counter += Ma.Gt.tSpeed * 2;
 
-		if (counter > 2500)
+		if (enabled && counter > 2500)
 			positionGhost ();
 
 		// Players 0 to 2; the array must hold at least three.
