@@ -37,6 +37,7 @@ public class Ovni : MonoBehaviour {
 		adjust = Camera.main.orthographicSize - 360;
 
 		transform.localPosition = new Vector3(transform.localPosition.x,transform.localPosition.y + adjust,transform.localPosition.z);
+		destTransform = oriTransform = transform.localPosition;
 
 	}
 	void Update()
