@@ -67,8 +67,8 @@ public class ParrillaMarketings : MonoBehaviour {
     }
 
     /// <summary>
-    /// listMarketings is only created by DoMarketings, so that must run first; its count must equal
-    /// pMarketings.Count.
+    /// listMarketings is only created by DoMarketings, so that must run first; its count sets the
+    /// number of marketing rows.
     /// </summary>
     void DrawMarketings()
     {
@@ -83,7 +83,7 @@ public class ParrillaMarketings : MonoBehaviour {
 
         // MARKTINGS
 
-        MaN = Ma.HeroScript.pMarketings.Count;
+        MaN = listMarketings.Count;
         p = 0;
 
         for (i = 0; i < MaN; i++)
