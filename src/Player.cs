@@ -363,7 +363,7 @@ public class Player : MonoBehaviour {
 	
 	public void CheckCompletedQuest () {
 	
-		if(pQuestActive>=-1) {
+		if(pQuestActive>-1) {
 		
 			int theIndex;
 			
