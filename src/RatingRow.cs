@@ -28,6 +28,10 @@ public class RatingRow : MonoBehaviour {
 	
 	private Coroutine theCo;
 	
+	private int theOrder;
+	
+	private bool spinning;
+	
 	void Awake () {
 		foreach (Transform ChildObject in transform) 
 		{
@@ -72,6 +76,8 @@ public class RatingRow : MonoBehaviour {
 		
 		TxtRate.color = new Color32(68,68,68,255);
 		
+		theOrder = order;
+		spinning = true;
 		theCo = StartCoroutine(doRandom(order));
 	}
 	
@@ -99,6 +105,7 @@ public class RatingRow : MonoBehaviour {
 				yield return new WaitForSeconds(0.02f);
 			}
 		}
+		spinning = false;
 		TxtRate.text = theRating.ToString();
 		TxtRate.color = Ma.Gc.Cwhite;
 		
@@ -113,8 +120,16 @@ public class RatingRow : MonoBehaviour {
 	}
 	
 	public void ShowTextNow(){
-		// Stops the spin and typing coroutines; the rating number itself is not set here.
+		// Stops the spin and typing coroutines; a row still spinning is settled on its rating here.
 		StopAllCoroutines();
+		if(spinning){
+			spinning = false;
+			TxtRate.text = theRating.ToString();
+			TxtRate.color = Ma.Gc.Cwhite;
+			if(theOrder == 5){
+				Ma.S_Premiere.ShowRating();
+			}
+		}
 		TxtRateTitle.text = theString;
 		TxtRateSub.text = theStringSub;
 	}
