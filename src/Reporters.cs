@@ -98,10 +98,6 @@ public class Reporters
 						{
 							b2=false;
 						}
-						else
-						{
-							wT[Ma.Gc.Workers[alea].wType]++;
-						}
 					}
 					if(b2)
 					{
@@ -126,6 +122,7 @@ public class Reporters
 				}
 				// alea always holds an accepted worker here, because the loop only exits once b is
 				// false.
+				wT[Ma.Gc.Workers[alea].wType]++;
 				Ma.Gc.AvailableWorkers[i]=alea;
 				i++;
 			}
