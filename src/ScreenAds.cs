@@ -217,7 +217,11 @@ public class ScreenAds : MonoBehaviour
 			arrM=arrAds;
 			count= arrM.Length;
 			if (count == 0)
+			{
+				listBuyAds=new SortedList<string, int>();
+				listBuySorted=new SortedList<string, int>();
 				return;
+			}
 			// reversedNot is set by callers that rebuild the list after a change; it keeps the
 			// current direction instead of toggling, and is cleared straight after so the next
 			// sort click toggles again.
