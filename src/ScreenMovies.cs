@@ -619,8 +619,8 @@ public class ScreenMovies : MonoBehaviour {
        } else { // SORT SELL SCREEN         
 
             if (isPirate) {
-                // total counts the player's movies of the matching kind. In the loops below it is
-                // used as an index bound into listSellMovies.
+                // total counts the player's movies of the matching kind. It is replaced by the
+                // list count before the sort loops below.
                 total = Ma.Mo.GetPlayerMoviesNum(Ma.HeroScript.pInt, true);
             } else {
                 total = Ma.Mo.GetPlayerMoviesNum(Ma.HeroScript.pInt, false);
@@ -652,6 +652,8 @@ public class ScreenMovies : MonoBehaviour {
                     total--;
                 }
             }
+
+            total = listSellMovies.Count;
 
             if (listSellMovies.Count > 0) {
 
@@ -754,8 +756,8 @@ public class ScreenMovies : MonoBehaviour {
             j = 0;
             loopce = 0;
 
-            // The pool is shuffled once and then walked in order. The index i can run past the end
-            // of av if too many entries are skipped before the loop ends.
+            // The pool is shuffled once and then walked in order. The index i wraps back to the
+            // start of av when it reaches the end.
             Ma.ShuffleArray(av);
 
             // loopce caps the loop at 1000 passes. If it is reached, the remaining slots are left
@@ -770,7 +772,7 @@ public class ScreenMovies : MonoBehaviour {
                 // genre. After that, and for the remaining slots, any genre not yet used is
                 // accepted, so genres are not repeated.
                 if (j < 2 && Ma.HeroScript.pChannelGenre > -1 && loopce < 100) {
-                    if (Ma.HeroScript.pChannelGenre != Ma.Gc.Movies[av[i]].mGenre) {
+                    if (Ma.HeroScript.pChannelGenre != Ma.Gc.Movies[av[i]].mGenre || (j == 1 && arrMovies[0] == av[i])) {
                         skipIt = false;
                     }
                 } else {
@@ -785,7 +787,7 @@ public class ScreenMovies : MonoBehaviour {
                     j ++;
                 }
 
-                i++;
+                i = (i + 1) % q;
                   
               
             }
@@ -1075,9 +1077,8 @@ public class ScreenMovies : MonoBehaviour {
             return;
         }
 
-        // In the reversed branch, a movie is shown only when its mPirate equals 1 on the pirate
-        // screen and 0 otherwise. The normal branch also treats mSpecial == 2 as pirate-screen
-        // stock.
+        // zz is 1 on the pirate screen and 0 otherwise. Both branches treat movies with mPirate
+        // equal to 1 or mSpecial equal to 2 as pirate-screen stock.
         int zz = isPirate ? 1:0;
 
         if (!reversedSell) { // DOFILMS Normal
@@ -1126,12 +1127,11 @@ public class ScreenMovies : MonoBehaviour {
             
         } else { // DOFILMS Reversed
 
-            // This loop is bounded by allMovies and not by the list count, so it assumes the
-            // sorted list holds at least that many entries.
-            for (i=allMovies-1; i>=0; i--) {
+            // This loop is bounded by the sorted list count.
+            for (i=listSellSorted.Count-1; i>=0; i--) {
                 tempM= Ma.Gc.Movies[listSellSorted.Values[i]];
                 
-                if (!tempM.mBlocked && tempM.mPirate == zz) {
+                if (!tempM.mBlocked && ((tempM.mSpecial == 2 || tempM.mPirate == 1) ? 1 : 0) == zz) {
 
                     tempO = Instantiate(thePrefab, transform.position, Quaternion.identity) as GameObject;
 
