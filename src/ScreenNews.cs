@@ -178,13 +178,14 @@ public class ScreenNews : MonoBehaviour
             arrFidelitys = new int[size];
 
 
-            bool found = false;
-            // Reshuffles until the first offer matches the channel genre. This never ends if no
-            // available deal has that genre, and an empty availFId throws here.
+            bool found = availFId.Length == 0;
+            bool genreAvailable = Array.Exists(availFId, id => Ma.Gc.Fidelitys[id].fTarget == Ma.HeroScript.pChannelGenre);
+            // Reshuffles until the first offer matches the channel genre. If no available deal has
+            // that genre it shuffles once, and an empty availFId is not shuffled.
             while (!found)
             {
                 Ma.ShuffleArray<int>(availFId);
-                if (Ma.HeroScript.pChannelGenre == -1)
+                if (Ma.HeroScript.pChannelGenre == -1 || !genreAvailable)
                 {
                     found = true;
                 }
