@@ -197,10 +197,17 @@ public class ScreenNewspaper : MonoBehaviour
                 }//Channels
             }//Days
 
-            // maxMovie stays -1 when every audience is 0, and indexing Movies with it then throws.
-            string aText = Ma.Gts.TheTxt[251, Ma.Gc.Lang].Replace("%MOVIE%", Ma.Gc.Movies[maxMovie].mName + " (" + Ma.Gc.GenresGc[Ma.Gc.Movies[maxMovie].mGenre] + " " + Ma.Gc.Movies[maxMovie].mRating + ")");
-            aText = aText.Replace("%NUM%", Ma.FormatGold(maxToday));
-            this.audienceText.text = aText.ToUpper();
+            // maxMovie stays -1 when every audience is 0; the day-1 audience text is shown then.
+            if (maxMovie >= 0)
+            {
+                string aText = Ma.Gts.TheTxt[251, Ma.Gc.Lang].Replace("%MOVIE%", Ma.Gc.Movies[maxMovie].mName + " (" + Ma.Gc.GenresGc[Ma.Gc.Movies[maxMovie].mGenre] + " " + Ma.Gc.Movies[maxMovie].mRating + ")");
+                aText = aText.Replace("%NUM%", Ma.FormatGold(maxToday));
+                this.audienceText.text = aText.ToUpper();
+            }
+            else
+            {
+                this.audienceText.text = Ma.Gts.TheTxt[254, Ma.Gc.Lang].ToUpper();
+            }
 
         }
         else
