@@ -69,6 +69,7 @@ public class ScreenProduction : MonoBehaviour {
     private bool inAdvancedMode;
     private int movieInLibrary;
     private Vector3 moviesLibraryOri;
+    private bool moviesLibraryOriSaved;
     private int boundsMax;
     private int boundsNow;
     private Transform[] ProdBot;
@@ -807,8 +808,11 @@ public class ScreenProduction : MonoBehaviour {
     ChangeOption(1); // Production
     scriptAvailable = scriptWorking = false;
 
-    // The list's starting position is saved here; ShowLibrary returns to it each time.
-    moviesLibraryOri = moviesLibrary.transform.localPosition;
+    // The list's starting position is saved here the first time; ShowLibrary returns to it each time.
+    if (!moviesLibraryOriSaved) {
+        moviesLibraryOri = moviesLibrary.transform.localPosition;
+        moviesLibraryOriSaved = true;
+    }
 
     // Comprobar si hay guiones disponibles.
     int i = 0;
