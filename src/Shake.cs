@@ -16,6 +16,7 @@ public class Shake : MonoBehaviour
 	public float shakeTime = 10; //How many times the shake/wait script lasts for. 
 	public float shakeDist = 5; //Maxiumum distance GameObject can go from its neutral position.
 	private Vector3 neutralPos; //Standard object position to move back to after shaking.
+	private bool shaking = false; //True while a shake coroutine is moving the GameObject.
 
 	//Used to see shaking functionality in editor and to call shake when other scripts are ready.
 	void Update()
@@ -31,7 +32,13 @@ public class Shake : MonoBehaviour
 	void ShakeF()
 	{
 		// The resting spot is taken anew each time shaking starts.
+		if (shaking)
+		{
+			StopAllCoroutines();
+			transform.position = neutralPos;
+		}
 		neutralPos = transform.position;
+		shaking = true;
 		StartCoroutine(Explosion());
 	}
 
@@ -53,6 +60,7 @@ public class Shake : MonoBehaviour
 		yield return new WaitForSeconds(0);
 
 		// Check if we should shake again. 
+		shaking = shakeInfinite;
 		if(shakeInfinite == true)
 		{
 			// Each round starts a fresh coroutine, so repeating continues until shakeInfinite is
