@@ -25,7 +25,7 @@ public class Smile : MonoBehaviour {
     private int interval;
     private float range;
 
-    private int genre;
+    private int genre = -2;
 
     private bool locked;
     
