@@ -153,7 +153,7 @@ public class StatsTip : MonoBehaviour {
         else if (Ma.Gc.DayPlayerAudienceIncrements [day, player, block] == -1) {
             sArrow.sprite = Ma.resourcesClass.GetScreenByName ("iconStatsDown");
         }
-        else if (indexMovie == -1) {
+        else if (Ma.Gc.DayPlayerAudienceIncrements [day, player, block] == -2) {
             sArrow.sprite = Ma.resourcesClass.GetScreenByName ("iconStatsDown2");
         }
         else {
