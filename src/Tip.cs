@@ -66,7 +66,7 @@ public class Tip : MonoBehaviour
 			// once.
 			if(Ma.Gc.IsTablet && GetTouches() == 0)
 			{
-				hideCoroutine = StartCoroutine(HideTipCoroutine());
+				if(hideCoroutine == null) { hideCoroutine = StartCoroutine(HideTipCoroutine()); }
 			}else
 			{
 				hitm = Physics2D.Raycast(Ma.UICamera.ScreenToWorldPoint(Input.mousePosition), Vector2.zero );
@@ -99,7 +99,7 @@ public class Tip : MonoBehaviour
 			return;
 		}
 		// A new tip cancels any pending timed hide so it is not closed early.
-		if(hideCoroutine != null) { StopCoroutine(hideCoroutine); }
+		if(hideCoroutine != null) { StopCoroutine(hideCoroutine); hideCoroutine = null; }
 		isEnabled = true;
 		this.gameObject.SetActive(true);
 		theTxt.text = text.ToUpper();
@@ -187,6 +187,7 @@ public class Tip : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(seconds);
+		hideCoroutine = null;
 		if(isEnabled)
 		{
 			HideTip();
