@@ -166,8 +166,9 @@ public class WorkerAction : MonoBehaviour {
                 }else{
                     // The marketing is not available, CLOSE WIN
                     Ma.La.AlreadyOwned();
-                    // The dialog is hidden but locked stays true and the text is still set below.
+                    // The dialog is hidden and unlocked, but the text is still set below.
                     Ma.Confirm.Hide();
+                    locked = false;
                 }
             }else{
                 // COST OF TRANSLATE
