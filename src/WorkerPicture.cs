@@ -184,8 +184,8 @@ public class WorkerPicture : MonoBehaviour
 			}
 			else
 			{
-				// Runs every frame while idle. EndWorking reads the owner's player entry, so an
-				// idle worker still needs a valid owner index.
+				// Runs every frame while idle. EndWorking reads the owner's player entry only when
+				// the worker has an owner.
 				ClearWorking();
 			}
 		}
@@ -344,8 +344,8 @@ public class WorkerPicture : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets up the at-desk pose. Objects hidden here are not shown again, so a reused picture keeps
-	/// its earlier hides.
+	/// Sets up the at-desk pose. The body, hat and shirt the worker wears are shown and the others
+	/// hidden, so a reused picture fits its new worker.
 	/// </summary>
 	public void DrawWorking(int worker)
 	{
@@ -360,12 +360,14 @@ public class WorkerPicture : MonoBehaviour
 		{
 			bodyWSpr.sprite = Ma.resourcesClass.GetWorkerByName("WorkerSBodyW");
 			bodyAni = bodyWSpr.transform.GetComponent<Animator>();
+			bodyWSpr.gameObject.SetActive(true);
 			bodyBSpr.gameObject.SetActive(false);
 		}
 		else
 		{
 			bodyBSpr.sprite = Ma.resourcesClass.GetWorkerByName("WorkerSBodyB");
 			bodyAni = bodyBSpr.transform.GetComponent<Animator>();
+			bodyBSpr.gameObject.SetActive(true);
 			bodyWSpr.gameObject.SetActive(false);
 		}
 
@@ -375,6 +377,7 @@ public class WorkerPicture : MonoBehaviour
 		{
 			hatSpr.sprite = Ma.resourcesClass.GetWorkerByName("Worker" + auxWorker.wSHat);
 			hatSpr.GetComponent<Renderer>().material.color = (Color)DoColor(Ma.Gc.Workers[worker].wIHatColor);
+			hatSpr.gameObject.SetActive(true);
 		}
 		else
 		{
@@ -391,6 +394,7 @@ public class WorkerPicture : MonoBehaviour
 			shirtSSpr.sprite = Ma.resourcesClass.GetWorkerByName("WorkerSshirtS");
 			shirtSSpr.GetComponent<Renderer>().material.color = (Color)DoColor(auxWorker.wIUniformColor);
 			shirtAni = shirtSSpr.transform.GetComponent<Animator>();
+			shirtSSpr.gameObject.SetActive(true);
 			// The uniform 1 detail is switched on, but never switched off for other uniforms here.
 			shirtLSpr.gameObject.SetActive(false);
 		}
@@ -404,6 +408,7 @@ public class WorkerPicture : MonoBehaviour
 			shirtLSpr.sprite = Ma.resourcesClass.GetWorkerByName("WorkerSshirtL");
 			shirtLSpr.GetComponent<Renderer>().material.color = (Color)DoColor(auxWorker.wIUniformColor);
 			shirtAni = shirtLSpr.transform.GetComponent<Animator>();
+			shirtLSpr.gameObject.SetActive(true);
 			shirtSSpr.gameObject.SetActive(false);
 			if (auxWorker.wIUniform == 1)
 			{
@@ -466,7 +471,7 @@ public class WorkerPicture : MonoBehaviour
 	public void EndWorking()
 	{
 		// Human workers' animation stops when work ends, while the others keep moving.
-		if (Ma.Gc.Players[auxWorker.wOwner].isHuman)
+		if (auxWorker.wOwner > -1 && Ma.Gc.Players[auxWorker.wOwner].isHuman)
 		{
 			StopAnimator();
 		}
