@@ -38,6 +38,7 @@ public class WorkerTip : MonoBehaviour
 	TextSize Ts;
 	
 	float bgHeight;
+	Vector3 bgScale;
 	bool drew;
 	bool isPlain;
 	
@@ -60,6 +61,7 @@ public class WorkerTip : MonoBehaviour
 				// Backgrounds one order below text so text draws on top.
 				child.GetComponent<Renderer>().sortingOrder = 149;
 				theBg = child;
+				bgScale = theBg.localScale;
 				// Measured at its starting scale; the plain tip height is scaled from this.
 				bgHeight = theBg.GetComponent<Renderer>().bounds.size.y;
 			}
@@ -194,6 +196,7 @@ public class WorkerTip : MonoBehaviour
 		if (auxWorker.wType == 0)
 		{
 			isPlain = false;
+			theBg.transform.localScale = bgScale;
 			theNameTxt.text = Ma.Gts.TheTxt[74, Ma.Gc.Lang];
 			
 			theLevelIzqTxt.text = string.Empty;
