@@ -303,7 +303,7 @@ public class Fidelitys {
                             theFidelity = new Fidelity();
                             if( attribute.Value != string.Empty) {
                                 theId = int.Parse(attribute.Value);
-                                theFidelity = Ma.Gc.Fidelitys[theId];
+                                theFidelity = (theId>=0 && theId<Ma.Gc.Fidelitys.Count) ? Ma.Gc.Fidelitys[theId] : null;
                                 if( theFidelity == null ) { return; }
                             }else{
                                 theId = Ma.Gc.Fidelitys.Count;
