@@ -40,6 +40,7 @@ public class AdDrag : MonoBehaviour {
 		// The depth is sampled once at start and reused to convert the mouse position to a world
 		// position.
 		screenPoint = Ma.UICamera.WorldToScreenPoint(transform.position);
+		gameObject.SetActive(false);
 	}
 	
 	void Update() {

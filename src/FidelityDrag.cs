@@ -38,6 +38,7 @@ public class FidelityDrag : MonoBehaviour {
         Hide();
 
         screenPoint = Ma.UICamera.WorldToScreenPoint(transform.position);
+        gameObject.SetActive(false);
     }
 
     void Update(){

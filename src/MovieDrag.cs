@@ -37,6 +37,7 @@ public class MovieDrag : MonoBehaviour {
 		// The depth is taken once from the start position, so every later drag keeps the label on
 		// that same plane in front of the camera.
 		screenPoint= Ma.UICamera.WorldToScreenPoint(this.transform.position);
+		this.gameObject.SetActive(false);
 	}
 
 	void Update () {
