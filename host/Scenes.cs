@@ -810,6 +810,7 @@ public static class Scenes
 		p.PF = pf;
 		p.PA = pad;
 		p.PM = pm;
+		p.parrillaEnabled = true; // as the scene saves it: Start's HideParrilla (before any hero) closes the grid
 		return p;
 	}
 
