@@ -201,6 +201,12 @@ public class MailTests : GameTest
 		Movie film = Ma.Gc.Movies[Hero.pMovies.Last()];
 		Assert.True(film.mEventMovie);
 		Assert.Equal(ev.eGenre, film.mGenre);
+
+		// Once every event has come round, the list refills and each event starts afresh.
+		Ma.Gc.EventsSorted.Clear();
+		Ma.Ev.SetEvent(true);
+		Assert.Equal(-1, ev.ReporterAssigned);
+		Assert.False(ev.ActionTaken || ev.EventDelivered);
 		NoErrors();
 	}
 

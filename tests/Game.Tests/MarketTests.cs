@@ -62,6 +62,17 @@ public class MarketTests : GameTest
 		int sold = Added(Hero.pMovies, owned);
 		Assert.Equal(money + resale[sold], Hero.pMoney);
 		Assert.Equal(-1, Ma.Gc.Movies[sold].mOwner);
+
+		// Sorted by length, the list still holds every film of the dealer's kind when a pirate
+		// copy (named so that it is not last by name) is owned too.
+		Movie copy = Ma.Gc.Movies.First(m => m != null && m.mPirate == 1 && m.mOwner == -1);
+		copy.mName = "0" + copy.mName;
+		copy.mOwner = Hero.pInt;
+		Hero.pMovies.Add(copy.mId);
+		EngineHost.Click(GameObject.Find(Floating + "ScreenMovies/MoviesSellSort/SortButton4"));
+		EngineHost.Frame();
+		Assert.Equal(Hero.pMovies.Select(m => Ma.Gc.Movies[m]).Count(m => !m.mBlocked && !m.mEventMovie && m.mPirate != 1 && m.mSpecial != 2),
+			Rows("ScreenMovies/Movies4Sell").Count);
 		NoErrors();
 	}
 

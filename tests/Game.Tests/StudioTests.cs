@@ -77,6 +77,17 @@ public class StudioTests : GameTest
 		Assert.Equal(1, w.wWorkingType);
 		Assert.Equal(money - Ma.Gc.CostWorkingLevelUp[w.wLevel - 1], Hero.pMoney);
 		Assert.False(Ma.S_WorkerWorking.gameObject.activeSelf);
+
+		// A refused campaign (one the channel runs from the start) takes no part in the next
+		// job's answer.
+		Worker influencer = Ma.Gc.Workers.First(x => x.wType == 4 && x.wLevel >= 4 && x.wOwner == -1);
+		Ma.Wo.HireWorker(Hero.pInt, influencer.wId, 2, true);
+		Desk(2).DoWorker();
+		UiClick(Ma.S_WorkerWorking.transform.Find("Op3").gameObject);
+		Assert.False(Ma.IsConfirmScreen);
+		UiClick(Ma.S_WorkerWorking.transform.Find("Op5").gameObject);
+		Answer(true);
+		Assert.Equal(6 + 5 * Hero.pInt, influencer.wWorkingType);
 		NoErrors();
 	}
 

@@ -352,7 +352,7 @@ public class SystemTests : GameTest
 	}
 
 	[Fact]
-	public void AnAddonFilmWithAnEmptyIdIsAppendedAndOneOutOfRangeIsIgnored()
+	public void AnAddonEntryWithAnEmptyIdIsAppendedAndOneOutOfRangeIsIgnored()
 	{
 		NewGame();
 		int count = Ma.Gc.Movies.Count;
@@ -367,6 +367,13 @@ public class SystemTests : GameTest
 		Assert.Equal("New One", Ma.Gc.Movies[count].mName);
 		Assert.Equal(2, Ma.Gc.Movies[count].mGenre);
 		Assert.DoesNotContain(Ma.Gc.Movies, x => x != null && x.mName == "Ghost");
+
+		int actors = Ma.Gc.Actors.Count;
+		File.WriteAllText(Path.Combine(mod, Ma.Mods.ModFileActors),
+			"<Actors><Actor><Id value=\"" + actors + "\"/><Name value=\"Ghost\"/></Actor></Actors>");
+		Ma.Ac.getActorsAddon(mod);
+		Assert.Equal(actors, Ma.Gc.Actors.Count);
+		Assert.DoesNotContain(Ma.Gc.Actors, x => x.aName == "GHOST");
 		NoErrors();
 	}
 }
