@@ -63,12 +63,12 @@ using UnityEngine;
 				Hide();
 				return;
 			}
- 			int newAntenaX=(int)Mathf.FloorToInt(mousePosition.x/stepWidth);
+ 			int newAntenaX=Mathf.FloorToInt(mousePosition.x/stepWidth);
 			// Y is negated because rows count downward from the top edge, so row 0 is the top row.
-			int newAntenaY=(int)Mathf.FloorToInt(-mousePosition.y/stepHeight);
+			int newAntenaY=Mathf.FloorToInt(-mousePosition.y/stepHeight);
 			// Linear cell index, e.g. column 3, row 2 on a 10-wide map gives 23; it is compared
 			// with antenaActual to detect a new cell.
-			int antenaCalc=(int)(newAntenaX+Ma.Gc.AntenaMapX*(newAntenaY));
+			int antenaCalc=newAntenaX+Ma.Gc.AntenaMapX*newAntenaY;
 			
 			if (antenaCalc!=antenaActual) {
 				if (newAntenaX<Ma.Gc.AntenaMapX && newAntenaY<Ma.Gc.AntenaMapY) {

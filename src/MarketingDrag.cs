@@ -26,21 +26,21 @@ public class MarketingDrag : MonoBehaviour
   {
 	  foreach (Transform child in base.transform)
 	  {
-		  (child as Transform).GetComponent<Renderer>().sortingLayerName = "ParrillaFilms";
+		  child.GetComponent<Renderer>().sortingLayerName = "ParrillaFilms";
 		  if (child.name == "parrillaSpr")
 		  {
-			  (child as Transform).GetComponent<Renderer>().sortingOrder = 100;
-			  this.spr = (child as Transform).GetComponent<SpriteRenderer>();
+			  child.GetComponent<Renderer>().sortingOrder = 100;
+			  this.spr = child.GetComponent<SpriteRenderer>();
 		  }
 		  if (child.name == "parrillaTxt")
 		  {
-			  text = (child as Transform).GetComponent<TextMesh>();
-			  (child as Transform).GetComponent<Renderer>().sortingOrder = 101;
+			  text = child.GetComponent<TextMesh>();
+			  child.GetComponent<Renderer>().sortingOrder = 101;
 		  }
 		  if (child.name == "parrillaTxtS")
 		  {
-			  textS = (child as Transform).GetComponent<TextMesh>();
-			  (child as Transform).GetComponent<Renderer>().sortingOrder = 101;
+			  textS = child.GetComponent<TextMesh>();
+			  child.GetComponent<Renderer>().sortingOrder = 101;
 		  }
 	  }
   }
@@ -62,7 +62,7 @@ public class MarketingDrag : MonoBehaviour
 		  base.transform.position = Ma.UICamera.ScreenToWorldPoint(this.dragPos);
 		  // Snaps to half units, e.g. x 3.7 becomes 3.5 and x -0.2 becomes -0.5, so the item lines
 		  // up with the grid cells.
-		  base.transform.position = new Vector3((float)Mathf.FloorToInt(base.transform.position.x) + .5f, (float)Mathf.FloorToInt(base.transform.position.y) + .5f, (float)Mathf.FloorToInt(base.transform.position.z));
+		  base.transform.position = new Vector3(Mathf.FloorToInt(base.transform.position.x) + .5f, Mathf.FloorToInt(base.transform.position.y) + .5f, Mathf.FloorToInt(base.transform.position.z));
 	  }
   }
 

@@ -35,12 +35,12 @@ public class MarketingTip : MonoBehaviour
 	this.offsetTip = new Vector3(10f, 80f, 0);
  foreach (Transform child in base.transform)
  {
-  (child as Transform).GetComponent<Renderer>().sortingLayerName = "ParrillaFilms";
-  (child as Transform).GetComponent<Renderer>().sortingOrder = 101;
+  child.GetComponent<Renderer>().sortingLayerName = "ParrillaFilms";
+  child.GetComponent<Renderer>().sortingOrder = 101;
   if (child.name == "TipBg")
   {
-   (child as Transform).GetComponent<Renderer>().sortingOrder = 100;
-   this.theBg = (child as Transform);
+   child.GetComponent<Renderer>().sortingOrder = 100;
+   this.theBg = child;
   }
  }
  // The background color is stored so StopDrag can restore it after a drag.
@@ -68,9 +68,9 @@ public class MarketingTip : MonoBehaviour
 	  this.dist = 0f;
 	  // If a 310-pixel tip would run past the right screen edge, it flips to the left of the
 	  // cursor.
-	  if (Input.mousePosition.x + (float)310 > (float)Screen.width)
+	  if (Input.mousePosition.x + 310 > Screen.width)
 	  {
-		  this.currentScreenPoint = new Vector3(Input.mousePosition.x - (float)310, Input.mousePosition.y - this.dist - 30f, this.screenPoint.z);
+		  this.currentScreenPoint = new Vector3(Input.mousePosition.x - 310, Input.mousePosition.y - this.dist - 30f, this.screenPoint.z);
 	  }
 	  else
 	  {
