@@ -39,8 +39,8 @@ public class Gametime : MonoBehaviour
             if( Ma.IsPlaying ) {
                 yield return shortWait;
                 if( !tPaused ) {
-                    // With 0.1 s waits this gains about 0.65 per tick. Speed 2 needs more than 2,
-                    // so one minute takes about 0.3 s of real time.
+                    // Each 0.1 s wait adds one frame's delta, about 0.11 at 60 frames a second, so
+                    // a minute takes about 4.2 s at speed 1, 1.9 s at 2, 0.2 s at 3 and 0.1 s at 4.
                     tTimeInt = tTimeInt + Time.deltaTime * (13f*0.5f);
                     if( tSpeed == 1 && tTimeInt > 4.5f ) {
                         UpdateTime();
