@@ -34,7 +34,7 @@ using UnityEngine;
 				if (Ma.ConfirmScreenName == "AntenaBuy") {
 					// Status 1 means confirmed; any other non-zero status is reset below without
 					// buying.
-					if (Ma.Confirm.confirmStatus == 1) {
+					if (Ma.Confirm.confirmStatus == 1 && theAntena.owner==-1) {
 						locked=false;
 						antenaCost=Ma.ATs.GetAntenaCost(Ma.HeroScript.pInt, theAntena);
 						// The cost is recomputed here rather than reusing the figure shown in the
@@ -63,12 +63,12 @@ using UnityEngine;
 				Hide();
 				return;
 			}
- 			int newAntenaX=(int)Mathf.FloorToInt(mousePosition.x/stepWidth);
+ 			int newAntenaX=Mathf.FloorToInt(mousePosition.x/stepWidth);
 			// Y is negated because rows count downward from the top edge, so row 0 is the top row.
-			int newAntenaY=(int)Mathf.FloorToInt(-mousePosition.y/stepHeight);
+			int newAntenaY=Mathf.FloorToInt(-mousePosition.y/stepHeight);
 			// Linear cell index, e.g. column 3, row 2 on a 10-wide map gives 23; it is compared
 			// with antenaActual to detect a new cell.
-			int antenaCalc=(int)(newAntenaX+Ma.Gc.AntenaMapX*(newAntenaY));
+			int antenaCalc=newAntenaX+Ma.Gc.AntenaMapX*newAntenaY;
 			
 			if (antenaCalc!=antenaActual) {
 				if (newAntenaX<Ma.Gc.AntenaMapX && newAntenaY<Ma.Gc.AntenaMapY) {
