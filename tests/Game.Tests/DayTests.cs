@@ -50,6 +50,8 @@ public class DayTests : GameTest
 	public void FilmAndAdDroppedOnTheGridAreScheduledAndALiftedFilmIsReleased()
 	{
 		StartDay();
+		// No drag is on at the start, so no drag preview shows.
+		Assert.False(Ma.fidelityDrag.gameObject.activeSelf);
 		Ma.Pa.ShowParrilla(1);
 		EngineHost.Frame();
 
